@@ -5,8 +5,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
-using Android.Views.InputMethods;
-using Android.Util;
 using Xamarin.Essentials;
 
 namespace ZennoNor

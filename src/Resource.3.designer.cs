@@ -88,6 +88,24 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f120126
 			public const int abc_toolbar_collapse_description = 2131755302;
 			
+			// aapt resource value: 0x7f030000
+			public const int AenKstErf = 2130903040;
+			
+			// aapt resource value: 0x7f030001
+			public const int AListwithnumber = 2130903041;
+			
+			// aapt resource value: 0x7f030002
+			public const int AllowedCostcentersLoaded = 2130903042;
+			
+			// aapt resource value: 0x7f030003
+			public const int AllowedCostcentersNetLoaded = 2130903043;
+			
+			// aapt resource value: 0x7f030004
+			public const int alltasksincetrdeleted = 2130903044;
+			
+			// aapt resource value: 0x7f030005
+			public const int altebuchungengelöscht = 2130903045;
+			
 			// aapt resource value: 0x7f120127
 			public const int androidx_startup = 2131755303;
 			
@@ -99,6 +117,75 @@ namespace ZennoNor {
 			
 			// aapt resource value: 0x7f120129
 			public const int app_version = 2131755305;
+			
+			// aapt resource value: 0x7f030008
+			public const int ArtBuchungStamm = 2130903048;
+			
+			// aapt resource value: 0x7f030009
+			public const int Articles = 2130903049;
+			
+			// aapt resource value: 0x7f03000a
+			public const int ArticlewithoutBarcodeimported = 2130903050;
+			
+			// aapt resource value: 0x7f03000b
+			public const int ArtikelIdFehler = 2130903051;
+			
+			// aapt resource value: 0x7f03000c
+			public const int ArtikelNichtGefunden = 2130903052;
+			
+			// aapt resource value: 0x7f03000d
+			public const int ArtInventur = 2130903053;
+			
+			// aapt resource value: 0x7f03000e
+			public const int ArtOTHER = 2130903054;
+			
+			// aapt resource value: 0x7f03000f
+			public const int ArtPERS = 2130903055;
+			
+			// aapt resource value: 0x7f030010
+			public const int ArtPFL = 2130903056;
+			
+			// aapt resource value: 0x7f030011
+			public const int ArtSLWB = 2130903057;
+			
+			// aapt resource value: 0x7f030012
+			public const int ArtWEG = 2130903058;
+			
+			// aapt resource value: 0x7f030013
+			public const int BarcodeallowedCharacters = 2130903059;
+			
+			// aapt resource value: 0x7f030014
+			public const int BarcodeforArticlenotbooked = 2130903060;
+			
+			// aapt resource value: 0x7f030015
+			public const int Barcodesimported = 2130903061;
+			
+			// aapt resource value: 0x7f030016
+			public const int BarcodesinERPsystemposted = 2130903062;
+			
+			// aapt resource value: 0x7f030017
+			public const int BarcodesinERPsystemposted2 = 2130903063;
+			
+			// aapt resource value: 0x7f030018
+			public const int batchDELMSG = 2130903064;
+			
+			// aapt resource value: 0x7f030019
+			public const int batchDELNO = 2130903065;
+			
+			// aapt resource value: 0x7f03001a
+			public const int batchDELTITLE = 2130903066;
+			
+			// aapt resource value: 0x7f03001b
+			public const int batchDELYES = 2130903067;
+			
+			// aapt resource value: 0x7f03001c
+			public const int batchNO = 2130903068;
+			
+			// aapt resource value: 0x7f03001d
+			public const int batchYES = 2130903069;
+			
+			// aapt resource value: 0x7f03001e
+			public const int BCodeWS = 2130903070;
 			
 			// aapt resource value: 0x7f12012c
 			public const int bottomsheet_action_collapse = 2131755308;
@@ -118,6 +205,87 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f12012b
 			public const int bottom_sheet_behavior = 2131755307;
 			
+			// aapt resource value: 0x7f03001f
+			public const int btnCancelText = 2130903071;
+			
+			// aapt resource value: 0x7f030020
+			public const int btnOkText = 2130903072;
+			
+			// aapt resource value: 0x7f030021
+			public const int CAPTION_ABORT = 2130903073;
+			
+			// aapt resource value: 0x7f030022
+			public const int CAPTION_BACKUP = 2130903074;
+			
+			// aapt resource value: 0x7f030023
+			public const int CAPTION_BARCODE = 2130903075;
+			
+			// aapt resource value: 0x7f030024
+			public const int CAPTION_ChargenEntnahme = 2130903076;
+			
+			// aapt resource value: 0x7f030025
+			public const int CAPTION_CHARGENENTNAHMEN = 2130903077;
+			
+			// aapt resource value: 0x7f030026
+			public const int CAPTION_CREATEDB = 2130903078;
+			
+			// aapt resource value: 0x7f030027
+			public const int CAPTION_GLN = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int CAPTION_JA = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int CAPTION_KILLENTRY = 2130903081;
+			
+			// aapt resource value: 0x7f03002a
+			public const int CAPTION_Kostenstelle = 2130903082;
+			
+			// aapt resource value: 0x7f03002b
+			public const int CAPTION_LAGERGRUND = 2130903083;
+			
+			// aapt resource value: 0x7f03002c
+			public const int CAPTION_NEIN = 2130903084;
+			
+			// aapt resource value: 0x7f03002d
+			public const int CAPTION_NOTCHANGEENTRY = 2130903085;
+			
+			// aapt resource value: 0x7f03002e
+			public const int CAPTION_PASS = 2130903086;
+			
+			// aapt resource value: 0x7f03002f
+			public const int CAPTION_QUESTIONKILLENTRY = 2130903087;
+			
+			// aapt resource value: 0x7f030030
+			public const int CAPTION_QUESTIONKILLENTRYCHARGE = 2130903088;
+			
+			// aapt resource value: 0x7f030031
+			public const int CAPTION_RESET = 2130903089;
+			
+			// aapt resource value: 0x7f030032
+			public const int CAPTION_RESETINFO = 2130903090;
+			
+			// aapt resource value: 0x7f030033
+			public const int CAPTION_RESETQUESTION = 2130903091;
+			
+			// aapt resource value: 0x7f030034
+			public const int CAPTION_RESTORE = 2130903092;
+			
+			// aapt resource value: 0x7f030035
+			public const int CAPTION_SENDMAILINITIATED = 2130903093;
+			
+			// aapt resource value: 0x7f030036
+			public const int CAPTION_USER = 2130903094;
+			
+			// aapt resource value: 0x7f030037
+			public const int CAPTION_Verbrauch = 2130903095;
+			
+			// aapt resource value: 0x7f030038
+			public const int CAPTION_VERBUCHUNG = 2130903096;
+			
+			// aapt resource value: 0x7f030039
+			public const int CAPTION_WS = 2130903097;
+			
 			// aapt resource value: 0x7f120131
 			public const int character_counter_content_description = 2131755313;
 			
@@ -130,8 +298,29 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f120134
 			public const int clear_text_end_icon_content_description = 2131755316;
 			
+			// aapt resource value: 0x7f03003a
+			public const int configurationprinted = 2130903098;
+			
 			// aapt resource value: 0x7f120135
 			public const int copy_toast_msg = 2131755317;
+			
+			// aapt resource value: 0x7f03003b
+			public const int countSTD = 2130903099;
+			
+			// aapt resource value: 0x7f03003c
+			public const int current_version = 2130903100;
+			
+			// aapt resource value: 0x7f03003d
+			public const int database = 2130903101;
+			
+			// aapt resource value: 0x7f03003e
+			public const int databaseERROR = 2130903102;
+			
+			// aapt resource value: 0x7f03003f
+			public const int DatabaseExpedited = 2130903103;
+			
+			// aapt resource value: 0x7f030040
+			public const int Datum = 2130903104;
 			
 			// aapt resource value: 0x7f12000b
 			public const int EditAEActionMenu_Delete = 2131755019;
@@ -148,21 +337,6 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f12000f
 			public const int EditAEAlertTitle = 2131755023;
 			
-			// aapt resource value: 0x7f120010
-			public const int EditAETextAltBez = 2131755024;
-			
-			// aapt resource value: 0x7f120011
-			public const int EditAETextEKEH = 2131755025;
-			
-			// aapt resource value: 0x7f120012
-			public const int EditAETextEka = 2131755026;
-			
-			// aapt resource value: 0x7f120013
-			public const int EditAETextRezeh = 2131755027;
-			
-			// aapt resource value: 0x7f120014
-			public const int EditAETitel = 2131755028;
-			
 			// aapt resource value: 0x7f120015
 			public const int EditAEbtnKill = 2131755029;
 			
@@ -178,6 +352,39 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f120019
 			public const int EditAEcsHint = 2131755033;
 			
+			// aapt resource value: 0x7f120010
+			public const int EditAETextAltBez = 2131755024;
+			
+			// aapt resource value: 0x7f120012
+			public const int EditAETextEka = 2131755026;
+			
+			// aapt resource value: 0x7f120011
+			public const int EditAETextEKEH = 2131755025;
+			
+			// aapt resource value: 0x7f120013
+			public const int EditAETextRezeh = 2131755027;
+			
+			// aapt resource value: 0x7f120014
+			public const int EditAETitel = 2131755028;
+			
+			// aapt resource value: 0x7f030042
+			public const int Einstellungensave = 2130903106;
+			
+			// aapt resource value: 0x7f030043
+			public const int EintragLoeschenFrage = 2130903107;
+			
+			// aapt resource value: 0x7f030044
+			public const int EintragLoeschenJa = 2130903108;
+			
+			// aapt resource value: 0x7f030045
+			public const int EintragLoeschenNein = 2130903109;
+			
+			// aapt resource value: 0x7f030046
+			public const int EintragNichtWiederherstellbar = 2130903110;
+			
+			// aapt resource value: 0x7f030047
+			public const int EintragUebertragen = 2130903111;
+			
 			// aapt resource value: 0x7f120000
 			public const int EMDKRestart = 2131755008;
 			
@@ -187,11 +394,11 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f120002
 			public const int EMDKScannerError = 2131755010;
 			
-			// aapt resource value: 0x7f120003
-			public const int EMDKScannerOK = 2131755011;
-			
 			// aapt resource value: 0x7f120004
 			public const int EMDKScannerOff = 2131755012;
+			
+			// aapt resource value: 0x7f120003
+			public const int EMDKScannerOK = 2131755011;
 			
 			// aapt resource value: 0x7f120005
 			public const int EMDKScanning = 2131755013;
@@ -210,6 +417,18 @@ namespace ZennoNor {
 			
 			// aapt resource value: 0x7f12000a
 			public const int EMDKZebraError = 2131755018;
+			
+			// aapt resource value: 0x7f030048
+			public const int enetrydeleted = 2130903112;
+			
+			// aapt resource value: 0x7f030049
+			public const int EntryDelete = 2130903113;
+			
+			// aapt resource value: 0x7f03004a
+			public const int EntryNoDelete = 2130903114;
+			
+			// aapt resource value: 0x7f03004b
+			public const int ErfAlleLöschenDaten = 2130903115;
 			
 			// aapt resource value: 0x7f120020
 			public const int Erfassungen = 2131755040;
@@ -256,8 +475,20 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f12002e
 			public const int ErfassungenWartung = 2131755054;
 			
+			// aapt resource value: 0x7f03004d
+			public const int ErfassungsIdnotfound = 2130903117;
+			
+			// aapt resource value: 0x7f03004e
+			public const int ErfFortsetzenDaten = 2130903118;
+			
+			// aapt resource value: 0x7f03004f
+			public const int ErfKorrektVLoadedOK = 2130903119;
+			
 			// aapt resource value: 0x7f12001a
 			public const int ErfLabel = 2131755034;
+			
+			// aapt resource value: 0x7f030050
+			public const int ErfLöschenDaten = 2130903120;
 			
 			// aapt resource value: 0x7f12001b
 			public const int ErfTRArt = 2131755035;
@@ -273,6 +504,18 @@ namespace ZennoNor {
 			
 			// aapt resource value: 0x7f12001f
 			public const int ErfTRUebertragen = 2131755039;
+			
+			// aapt resource value: 0x7f030051
+			public const int ErfÜbertragenDaten = 2130903121;
+			
+			// aapt resource value: 0x7f030052
+			public const int ErfÜbertragNichtPossible = 2130903122;
+			
+			// aapt resource value: 0x7f030053
+			public const int ERPReturnCode = 2130903123;
+			
+			// aapt resource value: 0x7f030054
+			public const int error = 2130903124;
 			
 			// aapt resource value: 0x7f120136
 			public const int error_a11y_label = 2131755318;
@@ -298,8 +541,35 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f12013d
 			public const int fallback_menu_item_share_link = 2131755325;
 			
+			// aapt resource value: 0x7f030055
+			public const int FreieAEErf = 2130903125;
+			
+			// aapt resource value: 0x7f030056
+			public const int FreieNegativAEErf = 2130903126;
+			
+			// aapt resource value: 0x7f030057
+			public const int FrmAE_BestaetigeText = 2130903127;
+			
+			// aapt resource value: 0x7f030058
+			public const int FrmAE_BestaetigeTitle = 2130903128;
+			
+			// aapt resource value: 0x7f030059
+			public const int FrmAE_MessText1 = 2130903129;
+			
+			// aapt resource value: 0x7f03005a
+			public const int FrmAE_MessText2 = 2130903130;
+			
 			// aapt resource value: 0x7f12013e
 			public const int hide_bottom_view_on_scroll_behavior = 2131755326;
+			
+			// aapt resource value: 0x7f03005b
+			public const int hintLOGDEL = 2130903131;
+			
+			// aapt resource value: 0x7f03005c
+			public const int hintNOSTD = 2130903132;
+			
+			// aapt resource value: 0x7f03005d
+			public const int hintONLINE = 2130903133;
 			
 			// aapt resource value: 0x7f12013f
 			public const int icon_content_description = 2131755327;
@@ -319,8 +589,188 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f120033
 			public const int InputAlertOK = 2131755059;
 			
+			// aapt resource value: 0x7f03005e
+			public const int IoConnectoinNotOpen = 2130903134;
+			
 			// aapt resource value: 0x7f120140
 			public const int item_view_role_description = 2131755328;
+			
+			// aapt resource value: 0x7f03005f
+			public const int KitchenCostcenterImported = 2130903135;
+			
+			// aapt resource value: 0x7f030060
+			public const int Loaded = 2130903136;
+			
+			// aapt resource value: 0x7f030061
+			public const int LoadedIn = 2130903137;
+			
+			// aapt resource value: 0x7f030062
+			public const int logADDED = 2130903138;
+			
+			// aapt resource value: 0x7f030063
+			public const int logADDGROUP = 2130903139;
+			
+			// aapt resource value: 0x7f030064
+			public const int logAUTOBOOK = 2130903140;
+			
+			// aapt resource value: 0x7f030065
+			public const int logBARCODES = 2130903141;
+			
+			// aapt resource value: 0x7f030066
+			public const int logBATCH = 2130903142;
+			
+			// aapt resource value: 0x7f030067
+			public const int logBOOKED = 2130903143;
+			
+			// aapt resource value: 0x7f030068
+			public const int logBOOKINGWS = 2130903144;
+			
+			// aapt resource value: 0x7f030069
+			public const int logBOOKINGWSVERS = 2130903145;
+			
+			// aapt resource value: 0x7f03006a
+			public const int logCAMFAIL = 2130903146;
+			
+			// aapt resource value: 0x7f03006b
+			public const int logCATALOG = 2130903147;
+			
+			// aapt resource value: 0x7f03006c
+			public const int logCLEANDB = 2130903148;
+			
+			// aapt resource value: 0x7f03006d
+			public const int logDATA = 2130903149;
+			
+			// aapt resource value: 0x7f03006f
+			public const int logDELETED = 2130903151;
+			
+			// aapt resource value: 0x7f03006e
+			public const int logdeleted = 2130903150;
+			
+			// aapt resource value: 0x7f030070
+			public const int logERROfflineR = 2130903152;
+			
+			// aapt resource value: 0x7f030071
+			public const int logERROR = 2130903153;
+			
+			// aapt resource value: 0x7f030072
+			public const int logERRORSTD = 2130903154;
+			
+			// aapt resource value: 0x7f030073
+			public const int logGROUP = 2130903155;
+			
+			// aapt resource value: 0x7f030074
+			public const int logGROUPAUTOBOOK = 2130903156;
+			
+			// aapt resource value: 0x7f030075
+			public const int logGROUPBOOKED = 2130903157;
+			
+			// aapt resource value: 0x7f030076
+			public const int logGROUPOPEN = 2130903158;
+			
+			// aapt resource value: 0x7f030077
+			public const int logIGNORECERT = 2130903159;
+			
+			// aapt resource value: 0x7f030078
+			public const int logINCOFF = 2130903160;
+			
+			// aapt resource value: 0x7f030079
+			public const int logINCON = 2130903161;
+			
+			// aapt resource value: 0x7f03007a
+			public const int logINTERN = 2130903162;
+			
+			// aapt resource value: 0x7f03007b
+			public const int logLOCALSTOCK = 2130903163;
+			
+			// aapt resource value: 0x7f03007c
+			public const int logLOCKED = 2130903164;
+			
+			// aapt resource value: 0x7f03007d
+			public const int logLOG = 2130903165;
+			
+			// aapt resource value: 0x7f03007e
+			public const int logMESSAGE = 2130903166;
+			
+			// aapt resource value: 0x7f03007f
+			public const int logNEWDB = 2130903167;
+			
+			// aapt resource value: 0x7f030080
+			public const int logNEWGROUP = 2130903168;
+			
+			// aapt resource value: 0x7f030081
+			public const int logNOBARCODE = 2130903169;
+			
+			// aapt resource value: 0x7f030082
+			public const int logNOBOOKED = 2130903170;
+			
+			// aapt resource value: 0x7f030083
+			public const int logNOCATLOG = 2130903171;
+			
+			// aapt resource value: 0x7f030084
+			public const int logNOCONNECTION = 2130903172;
+			
+			// aapt resource value: 0x7f030085
+			public const int logNOMOVEMENTS = 2130903173;
+			
+			// aapt resource value: 0x7f030086
+			public const int logNOTFOUND = 2130903174;
+			
+			// aapt resource value: 0x7f030087
+			public const int logNOTIFYBC = 2130903175;
+			
+			// aapt resource value: 0x7f030088
+			public const int logNOUPDATE = 2130903176;
+			
+			// aapt resource value: 0x7f030089
+			public const int logOK = 2130903177;
+			
+			// aapt resource value: 0x7f03008a
+			public const int logONLINE = 2130903178;
+			
+			// aapt resource value: 0x7f03008b
+			public const int Logpersoatu = 2130903179;
+			
+			// aapt resource value: 0x7f03008c
+			public const int Logpersoatunoatu = 2130903180;
+			
+			// aapt resource value: 0x7f03008d
+			public const int logSENDLOGS = 2130903181;
+			
+			// aapt resource value: 0x7f03008e
+			public const int logSTART = 2130903182;
+			
+			// aapt resource value: 0x7f03008f
+			public const int logUNBOOKED = 2130903183;
+			
+			// aapt resource value: 0x7f030090
+			public const int logUPDATEERROR = 2130903184;
+			
+			// aapt resource value: 0x7f030091
+			public const int logVOUCHER = 2130903185;
+			
+			// aapt resource value: 0x7f030092
+			public const int logVOUCHERDELETED = 2130903186;
+			
+			// aapt resource value: 0x7f030093
+			public const int logWEBSERVICE = 2130903187;
+			
+			// aapt resource value: 0x7f030094
+			public const int logWLAN = 2130903188;
+			
+			// aapt resource value: 0x7f030095
+			public const int logWSVERSION = 2130903189;
+			
+			// aapt resource value: 0x7f030096
+			public const int logZEBRASCAN = 2130903190;
+			
+			// aapt resource value: 0x7f030097
+			public const int logZEBRASCANNER = 2130903191;
+			
+			// aapt resource value: 0x7f030098
+			public const int LongFlagFormatUnknown = 2130903192;
+			
+			// aapt resource value: 0x7f030099
+			public const int Löschen = 2130903193;
 			
 			// aapt resource value: 0x7f120141
 			public const int m3_sys_motion_easing_emphasized = 2131755329;
@@ -354,6 +804,9 @@ namespace ZennoNor {
 			
 			// aapt resource value: 0x7f12014b
 			public const int m3_sys_motion_easing_standard_decelerate = 2131755339;
+			
+			// aapt resource value: 0x7f03009a
+			public const int MailDatabasebodyangehaengtedieDatenbank = 2130903194;
 			
 			// aapt resource value: 0x7f120034
 			public const int MainMenuBottom_Standard = 2131755060;
@@ -733,6 +1186,12 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f12015f
 			public const int material_timepicker_text_input_mode_description = 2131755359;
 			
+			// aapt resource value: 0x7f03009b
+			public const int menuatualize = 2130903195;
+			
+			// aapt resource value: 0x7f03009c
+			public const int menuatualizestart = 2130903196;
+			
 			// aapt resource value: 0x7f120160
 			public const int mtrl_badge_numberless_content_description = 2131755360;
 			
@@ -901,6 +1360,60 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f120197
 			public const int mtrl_timepicker_confirm = 2131755415;
 			
+			// aapt resource value: 0x7f03009d
+			public const int NewBarcodesbooked = 2130903197;
+			
+			// aapt resource value: 0x7f03009e
+			public const int newregistration = 2130903198;
+			
+			// aapt resource value: 0x7f03009f
+			public const int no = 2130903199;
+			
+			// aapt resource value: 0x7f0300a1
+			public const int NoConnectiontoDatabase = 2130903201;
+			
+			// aapt resource value: 0x7f0300a2
+			public const int NoConnectiontoDatabase2 = 2130903202;
+			
+			// aapt resource value: 0x7f0300a3
+			public const int NoConnectiontoDatabase3 = 2130903203;
+			
+			// aapt resource value: 0x7f0300a4
+			public const int NoDatabaseExireditin = 2130903204;
+			
+			// aapt resource value: 0x7f0300a5
+			public const int NoDatabaseExpedited = 2130903205;
+			
+			// aapt resource value: 0x7f0300a6
+			public const int Noentryforbooking = 2130903206;
+			
+			// aapt resource value: 0x7f0300a7
+			public const int NoIoBusinessObject5 = 2130903207;
+			
+			// aapt resource value: 0x7f0300a8
+			public const int NOServerconnection = 2130903208;
+			
+			// aapt resource value: 0x7f0300a9
+			public const int notfound = 2130903209;
+			
+			// aapt resource value: 0x7f0300aa
+			public const int notposted = 2130903210;
+			
+			// aapt resource value: 0x7f0300a0
+			public const int No_WebserviceURL = 2130903200;
+			
+			// aapt resource value: 0x7f0300ab
+			public const int OK = 2130903211;
+			
+			// aapt resource value: 0x7f0300ac
+			public const int OpenConnectiontoDatabase = 2130903212;
+			
+			// aapt resource value: 0x7f0300ad
+			public const int OpenConnectiontoDatabase2 = 2130903213;
+			
+			// aapt resource value: 0x7f0300ae
+			public const int OpenConnectiontoDatabase3 = 2130903214;
+			
 			// aapt resource value: 0x7f120198
 			public const int password_toggle_content_description = 2131755416;
 			
@@ -915,6 +1428,18 @@ namespace ZennoNor {
 			
 			// aapt resource value: 0x7f12019c
 			public const int path_password_strike_through = 2131755420;
+			
+			// aapt resource value: 0x7f0300af
+			public const int permission = 2130903215;
+			
+			// aapt resource value: 0x7f0300b0
+			public const int postet = 2130903216;
+			
+			// aapt resource value: 0x7f0300b1
+			public const int Program_Production_Version = 2130903217;
+			
+			// aapt resource value: 0x7f0300b2
+			public const int registrationtransferagain = 2130903218;
 			
 			// aapt resource value: 0x7f12009e
 			public const int SaveAEAnzNeg = 2131755166;
@@ -952,11 +1477,32 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f1200a8
 			public const int SaveAEvonKst = 2131755176;
 			
+			// aapt resource value: 0x7f0300b3
+			public const int SaveTitle = 2130903219;
+			
+			// aapt resource value: 0x7f0300b4
+			public const int Scanfehler = 2130903220;
+			
+			// aapt resource value: 0x7f0300b5
+			public const int Scannerfreigabefehler = 2130903221;
+			
+			// aapt resource value: 0x7f0300b6
+			public const int ScannerStartfehler = 2130903222;
+			
 			// aapt resource value: 0x7f1200aa
 			public const int SearchQueryHint = 2131755178;
 			
 			// aapt resource value: 0x7f12019d
 			public const int search_menu_title = 2131755421;
+			
+			// aapt resource value: 0x7f0300b7
+			public const int seconds = 2130903223;
+			
+			// aapt resource value: 0x7f0300b8
+			public const int SetChanged = 2130903224;
+			
+			// aapt resource value: 0x7f0300b9
+			public const int SetconnectionExceptioncantopenDBF = 2130903225;
 			
 			// aapt resource value: 0x7f12019e
 			public const int settings = 2131755422;
@@ -1087,8 +1633,32 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f1200d4
 			public const int SettingsWSUser_Hint = 2131755220;
 			
+			// aapt resource value: 0x7f0300bb
+			public const int StatusNAng = 2130903227;
+			
+			// aapt resource value: 0x7f0300bc
+			public const int StatusUeb = 2130903228;
+			
 			// aapt resource value: 0x7f12019f
 			public const int status_bar_notification_info_overflow = 2131755423;
+			
+			// aapt resource value: 0x7f0300bd
+			public const int syncFAIL1 = 2130903229;
+			
+			// aapt resource value: 0x7f0300be
+			public const int Taskcorrectiondelete = 2130903230;
+			
+			// aapt resource value: 0x7f0300bf
+			public const int tasktransactionis = 2130903231;
+			
+			// aapt resource value: 0x7f0300c0
+			public const int TEXT_NO = 2130903232;
+			
+			// aapt resource value: 0x7f0300c1
+			public const int TEXT_YES = 2130903233;
+			
+			// aapt resource value: 0x7f0300c2
+			public const int Transfer = 2130903234;
 			
 			// aapt resource value: 0x7f1200d5
 			public const int TxtBarcodeListe = 2131755221;
@@ -1231,11 +1801,68 @@ namespace ZennoNor {
 			// aapt resource value: 0x7f120101
 			public const int TxtWSErrorNF = 2131755265;
 			
+			// aapt resource value: 0x7f0300c4
+			public const int ueberschBest = 2130903236;
+			
+			// aapt resource value: 0x7f0300c5
+			public const int ueberschInventur = 2130903237;
+			
+			// aapt resource value: 0x7f0300c6
+			public const int ueberschNeu = 2130903238;
+			
+			// aapt resource value: 0x7f0300c7
+			public const int ueberschPers = 2130903239;
+			
+			// aapt resource value: 0x7f0300c8
+			public const int ueberschPflWEG = 2130903240;
+			
+			// aapt resource value: 0x7f0300c9
+			public const int ueberschSLWB = 2130903241;
+			
+			// aapt resource value: 0x7f0300ca
+			public const int ueberschWEG = 2130903242;
+			
+			// aapt resource value: 0x7f0300cb
+			public const int uebertragAm = 2130903243;
+			
+			// aapt resource value: 0x7f0300cc
+			public const int update = 2130903244;
+			
+			// aapt resource value: 0x7f0300cd
+			public const int update1 = 2130903245;
+			
+			// aapt resource value: 0x7f0300ce
+			public const int update2 = 2130903246;
+			
+			// aapt resource value: 0x7f0300cf
+			public const int update3 = 2130903247;
+			
+			// aapt resource value: 0x7f0300d0
+			public const int update4 = 2130903248;
+			
+			// aapt resource value: 0x7f0300d1
+			public const int update5 = 2130903249;
+			
+			// aapt resource value: 0x7f0300d2
+			public const int updateCANCEL = 2130903250;
+			
+			// aapt resource value: 0x7f0300d3
+			public const int updateDOWNLOAD = 2130903251;
+			
+			// aapt resource value: 0x7f0300d4
+			public const int updateOK = 2130903252;
+			
+			// aapt resource value: 0x7f0300d5
+			public const int updateWARNING = 2130903253;
+			
 			// aapt resource value: 0x7f120104
 			public const int UserKSTNotOK = 2131755268;
 			
 			// aapt resource value: 0x7f120105
 			public const int UserKSTOK = 2131755269;
+			
+			// aapt resource value: 0x7f0300d6
+			public const int usernameInEinstellungen = 2130903254;
 			
 			// aapt resource value: 0x7f120106
 			public const int VerlaufAlertKillAll = 2131755270;
@@ -1254,6 +1881,51 @@ namespace ZennoNor {
 			
 			// aapt resource value: 0x7f120109
 			public const int VerlaufTxtInfo = 2131755273;
+			
+			// aapt resource value: 0x7f0300d7
+			public const int VorGeschLock = 2130903255;
+			
+			// aapt resource value: 0x7f0300d8
+			public const int warning = 2130903256;
+			
+			// aapt resource value: 0x7f0300d9
+			public const int WarnungBuDatum = 2130903257;
+			
+			// aapt resource value: 0x7f0300da
+			public const int WarnungBuDatum2 = 2130903258;
+			
+			// aapt resource value: 0x7f0300db
+			public const int WebPassWS = 2130903259;
+			
+			// aapt resource value: 0x7f0300dc
+			public const int WebUrlWS = 2130903260;
+			
+			// aapt resource value: 0x7f0300dd
+			public const int WebUserWS = 2130903261;
+			
+			// aapt resource value: 0x7f0300de
+			public const int yes = 2130903262;
+			
+			// aapt resource value: 0x7f0300df
+			public const int ZebraScannerNotActive = 2130903263;
+			
+			// aapt resource value: 0x7f0300e0
+			public const int ZebraScannerNotInit = 2130903264;
+			
+			// aapt resource value: 0x7f0300e1
+			public const int ZScannerBereit = 2130903265;
+			
+			// aapt resource value: 0x7f0300e2
+			public const int ZScannerBereit2 = 2130903266;
+			
+			// aapt resource value: 0x7f0300e3
+			public const int ZScannerFehler = 2130903267;
+			
+			// aapt resource value: 0x7f0300e4
+			public const int ZScannerInaktiv = 2130903268;
+			
+			// aapt resource value: 0x7f0300e5
+			public const int ZScannerLiest = 2130903269;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

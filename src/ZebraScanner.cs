@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Android.App;
-using Android.Util;
 using Java.Lang;
 using ZennoNor.KOST;
 using Symbol.XamarinEMDK;

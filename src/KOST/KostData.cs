@@ -26,7 +26,6 @@ using AndroidX.Core.Content;
 using System.Xml.Serialization;
 using MimeKit.Encodings;
 using System.Linq;
-using AndroidX.AppCompat.Widget;
 using System.Text;
 using ZennoNor.KostWebService;
 using System.Reflection;
