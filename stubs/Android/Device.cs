@@ -50,6 +50,7 @@ namespace DeviceRunner
             Manufacturer = manufacturer;
             Wifi = wifi;
             Directory.CreateDirectory(Path.Combine(storage, "Download"));
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments));
             folder = AppDomain.CurrentDomain.BaseDirectory;
             var manifest = XDocument.Load(Path.Combine(folder, "AndroidManifest.xml")).Root;
             Package = (string)manifest.Attribute("package");
