@@ -73,7 +73,7 @@ namespace ZennoNor.KOST
         public static char[]     gcBarcodeChar = new char[2] { '*', '*' };
         public static char[]     gcBarcodeEndChar = new char[2] { '#', '#' };
         public static string       documentsfolder = "";
-        private static bool     gbUebertragungLaeuftGerade = true;
+        private static bool     gbUebertragungLaeuftGerade = false;
         
         public static KostData.MeldungsHandler Meldung { get; set; }
         private static bool bCreateNewDatabase = false;
