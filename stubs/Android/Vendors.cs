@@ -77,7 +77,7 @@ namespace ZXing.Mobile
         /// <summary>Opens the camera; the runner's `camera TEXT` scans TEXT, `camera` alone cancels (null).</summary>
         public Task<Result> Scan(MobileBarcodeScanningOptions options)
         {
-            Device.Camera = new TaskCompletionSource<Result>();
+            Device.Camera = new TaskCompletionSource<Result>(TaskCreationOptions.RunContinuationsAsynchronously);
             return Device.Camera.Task;
         }
     }

@@ -195,9 +195,10 @@ public class Kost(string file) : IKost
 
     public string WebserviceVersion() => (string)Load().Tables["Version"].Rows[0]["Webservice"];
 
+    /// <summary>"version|file" of the newest app; the version alone while no file is published for it.</summary>
     public string AktuelleAEVersion()
     {
         var v = Load().Tables["Version"].Rows[0];
-        return v["App"] + "|" + v["File"];
+        return v["File"] is string file && file != "" ? v["App"] + "|" + file : (string)v["App"];
     }
 }

@@ -30,6 +30,7 @@ namespace ZennoNor.Tests
         static Process Run(string dll, string args, int port)
         {
             var p = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {args}") { UseShellExecute = false, RedirectStandardOutput = true });
+            p.BeginOutputReadLine();
             for (var until = DateTime.Now.AddSeconds(60); DateTime.Now < until; Thread.Sleep(200))
             {
                 try { using (new TcpClient("127.0.0.1", port)) return p; }
