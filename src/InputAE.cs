@@ -65,7 +65,7 @@ namespace ZennoNor
                     numREZEH.RequestFocus();
                 }
 
-                if (BCunbekannt == "" && KostData.iEingabeNurInEinheit != 0)
+                if (string.IsNullOrEmpty(BCunbekannt) && KostData.iEingabeNurInEinheit != 0)
                 {
                     if (myBC.Gruppe == 0)
                     {

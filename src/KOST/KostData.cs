@@ -794,7 +794,7 @@ namespace ZennoNor.KOST
                     sc1.CommandText = statement;
                     sc1.ExecuteNonQuery();
                     // Standardwerte
-                    SetEinstellung("AUTOINCREMENT", "1");
+                    SetEinstellung("ScannerAutoIncrement", "1");
                 }
             }
             catch (SqliteException exc)

@@ -38,8 +38,8 @@ namespace ZennoNor.KOST
         }
 
         /// <summary>
-        /// Each display flag that is set adds its own Art condition with AND, so setting two of
-        /// them at once matches no rows, because Art cannot be two values.
+        /// Stored rows are shown by the rule of AddListenEintrag: "L" and "W" rows only while their
+        /// display is switched on, every other Art always.
         /// </summary>
         public void FillListe(string sFilter = "")
         {
@@ -49,9 +49,8 @@ namespace ZennoNor.KOST
 
             string sWhere = " WHERE (1=1) ";
 
-            if (KostData.iAnzeigeLogging == 1) { sWhere += " AND (Art='L') "; }
-            if (KostData.iAnzeigeWEB == 1) { sWhere += " AND (Art='W') "; }
-            if (KostData.iSofortUebertragen == 1) { sWhere += " AND (Art='S') "; }
+            if (KostData.iAnzeigeLogging == 0) { sWhere += " AND (Art<>'L') "; }
+            if (KostData.iAnzeigeWEB == 0) { sWhere += " AND (Art<>'W') "; }
             // The filter text is bound as a parameter with surrounding wildcards, so "abc" matches
             // any Text containing abc.
             if (sFilter != "") { sWhere += " AND Text LIKE @Filter"; }

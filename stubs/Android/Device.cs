@@ -33,7 +33,7 @@ namespace DeviceRunner
         public static readonly List<Activity> Stack = new List<Activity>();
         public static readonly List<Dialog> Dialogs = new List<Dialog>();
         public static readonly List<string> Toasts = new List<string>(), Opened = new List<string>();
-        public static readonly Scanner Zebra = new Scanner();
+        public static readonly List<Scanner> Scanners = new List<Scanner>();
         public static PopupMenu Popup;
         public static TaskCompletionSource<ZXing.Result> Camera;
         public static Thread UiThread;
@@ -139,7 +139,8 @@ namespace DeviceRunner
         public static int IdOf(string reference)
         {
             if (reference == null || !reference.StartsWith("@+id/") && !reference.StartsWith("@id/")) return 0;
-            return (int)Nested("Id").GetField(reference.Substring(reference.IndexOf('/') + 1)).GetValue(null);
+            var field = Nested("Id").GetField(reference.Substring(reference.IndexOf('/') + 1));
+            return field != null ? (int)field.GetValue(null) : throw new CommandError("no id " + reference);
         }
 
         public static string Text(string value)
@@ -207,10 +208,14 @@ namespace DeviceRunner
         {
             int value = IdOf("@id/" + id);
             var dialog = Dialogs.LastOrDefault(d => d.Owner == Top) as AlertDialog;
-            return dialog?.CustomView?.FindViewById(value) ?? Top?.FindViewById(value) ?? throw new ArgumentException("no view " + id);
+            return dialog?.CustomView?.FindViewById(value) ?? Top?.FindViewById(value) ?? throw new CommandError("no view " + id);
         }
 
-        static T Find<T>(string id) where T : View => Find(id) as T ?? throw new ArgumentException(id + " is no " + typeof(T).Name);
+        static T Find<T>(string id) where T : View => Find(id) as T ?? throw new CommandError(id + " is no " + typeof(T).Name);
+
+        /// <summary>A row number of the list or spinner ID.</summary>
+        static int Row(AdapterView list, string n) =>
+            int.TryParse(n, out var i) && i >= 0 && i < (list.Adapter?.Count ?? 0) ? i : throw new CommandError("no row " + n);
 
         internal static string Execute(string line)
         {
@@ -231,15 +236,15 @@ namespace DeviceRunner
                     if (item == null) return "no menu item " + id;
                     Top.OnOptionsItemSelected(item);
                     break;
-                case "item": Find<AdapterView>(id).PerformItemClick(int.Parse(rest)); break;
-                case "long": Find<AdapterView>(id).PerformLongClick(int.Parse(rest)); break;
-                case "pick": Find<Spinner>(id).SetSelection(int.Parse(rest)); break;
+                case "item": var list = Find<AdapterView>(id); list.PerformItemClick(Row(list, rest)); break;
+                case "long": list = Find<AdapterView>(id); list.PerformLongClick(Row(list, rest)); break;
+                case "pick": list = Find<Spinner>(id); list.SetSelection(Row(list, rest)); break;
                 case "search": Find<SearchView>(id).Submit(rest); break;
                 case "close": Find<SearchView>(id).Closed(); break;
                 case "button":
                     var alert = Dialogs.LastOrDefault(d => d.Owner == Top) as AlertDialog;
-                    int n = int.Parse(id) - 1;
-                    if (alert == null || n < 0 || n > 2 || alert.ButtonText[n] == null) return "no button " + id;
+                    int.TryParse(id, out int n);
+                    if (alert == null || --n < 0 || n > 2 || alert.ButtonText[n] == null) return "no button " + id;
                     alert.Hide();
                     alert.Handlers[n]?.Invoke(alert, new DialogClickEventArgs(-1 - n));
                     break;
@@ -253,7 +258,7 @@ namespace DeviceRunner
                 case "date":
                     var picker = Dialogs.OfType<DatePickerDialog>().LastOrDefault();
                     if (picker == null) return "no date picker";
-                    var date = DateTime.ParseExact(id, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+                    if (!DateTime.TryParseExact(id, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)) return "no date " + id;
                     picker.Hide();
                     picker.Listener.OnDateSet(null, date.Year, date.Month - 1, date.Day);
                     break;
@@ -266,7 +271,11 @@ namespace DeviceRunner
                     Camera = null;
                     camera.SetResult(arg == "" ? null : new ZXing.Result(arg));
                     break;
-                case "zebra": if (!Zebra.Scan(arg)) return "zebra scanner is not reading"; break;
+                case "zebra":
+                    var zebra = Scanners.LastOrDefault(z => z.Reading);
+                    if (zebra == null) return "zebra scanner is not reading";
+                    zebra.Scan(arg);
+                    break;
                 case "back":
                     if (Popup != null) Popup = null;
                     else if (Dialogs.Any(d => d.Owner == Top)) Dialogs.Remove(Dialogs.Last(d => d.Owner == Top));
@@ -275,7 +284,8 @@ namespace DeviceRunner
                 case "start":
                     var type = app.GetTypes().FirstOrDefault(t => t.Name == id && typeof(Activity).IsAssignableFrom(t));
                     if (type == null) return "no activity " + id;
-                    Top.StartActivity(new Intent(Top, type));
+                    if (Top == null) Post(() => Launch(null, new Intent(null, type), -1));
+                    else Top.StartActivity(new Intent(Top, type));
                     break;
                 case "wait": case "show": break;
                 default: return "unknown command " + verb;
@@ -333,6 +343,12 @@ namespace DeviceRunner
         }
     }
 
+    /// <summary>A command the runner can't carry out; the app goes on.</summary>
+    class CommandError : Exception
+    {
+        public CommandError(string message) : base(message) { }
+    }
+
     /// <summary>Awaited work comes back to the UI thread.</summary>
     class UiContext : SynchronizationContext
     {
@@ -377,12 +393,12 @@ namespace DeviceRunner
         public string Do(string line)
         {
             string answer = null;
-            try
+            if (line == "wait") Device.Idle(true);
+            else Device.Invoke(() =>
             {
-                if (line == "wait") Device.Idle(true);
-                else Device.Invoke(() => answer = Device.Execute(line));
-            }
-            catch (Exception e) { answer = e.Message; }
+                try { answer = Device.Execute(line); }
+                catch (CommandError e) { answer = e.Message; }
+            });
             Device.Idle(false);
             return (answer == null ? "" : answer + "\n") + Screen();
         }

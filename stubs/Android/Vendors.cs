@@ -111,8 +111,12 @@ namespace Symbol.XamarinEMDK
             return new EMDKResults { StatusCode = EMDKResults.STATUS_CODE.Success, StatusString = "OK" };
         }
 
-        public Java.Lang.Object GetInstance(FEATURE_TYPE type) => new Barcode.BarcodeManager();
-        public void Release() { }
+        internal readonly List<Barcode.Scanner> Scanners = new List<Barcode.Scanner>();
+
+        public Java.Lang.Object GetInstance(FEATURE_TYPE type) => new Barcode.BarcodeManager(this);
+
+        /// <summary>Releases the scanners this manager handed out; they read no more.</summary>
+        public void Release() => Scanners.ForEach(s => s.Release());
     }
 }
 
@@ -148,10 +152,19 @@ namespace Symbol.XamarinEMDK.Barcode
     {
         public enum DeviceIdentifier { Default }
 
-        public Scanner GetDevice(DeviceIdentifier id) => Device.Zebra;
+        readonly EMDKManager manager;
+        internal BarcodeManager(EMDKManager manager) { this.manager = manager; }
+
+        public Scanner GetDevice(DeviceIdentifier id)
+        {
+            var scanner = new Scanner();
+            manager.Scanners.Add(scanner);
+            Device.Scanners.Add(scanner);
+            return scanner;
+        }
     }
 
-    /// <summary>The device's one hardware scanner; the runner's `zebra TEXT` reads TEXT while a read is pending.</summary>
+    /// <summary>A handle on the device's scanner; the runner's `zebra TEXT` reads TEXT into the one whose read is pending.</summary>
     public class Scanner : Java.Lang.Object
     {
         public enum TriggerTypes { Hard, Soft }
@@ -183,13 +196,13 @@ namespace Symbol.XamarinEMDK.Barcode
         void Tell(StatusData.ScannerStates state) =>
             Device.Post(() => Status?.Invoke(this, new StatusEventArgs(new StatusData { State = state })));
 
-        internal bool Scan(string code)
+        internal bool Reading => IsEnabled && IsReadPending && Data != null;
+
+        internal void Scan(string code)
         {
-            if (!IsEnabled || !IsReadPending || Data == null) return false;
             IsReadPending = false;
             Data(this, new DataEventArgs(new ScanDataCollection(code)));
             Tell(StatusData.ScannerStates.Idle);
-            return true;
         }
     }
 }

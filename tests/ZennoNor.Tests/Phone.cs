@@ -89,6 +89,16 @@ namespace ZennoNor.Tests
             return app.Do("camera " + code);
         }
 
+        /// <summary>The number of the first row of list ID whose text contains the given text.</summary>
+        public static int RowOf(string screen, string id, string text)
+        {
+            var lines = screen.Split('\n');
+            int i = Array.FindIndex(lines, l => l.StartsWith(id + ":")) + 1;
+            for (; i < lines.Length && lines[i].StartsWith("  "); i++)
+                if (lines[i].Contains(text)) return int.Parse(lines[i].Trim().Split(':')[0]);
+            throw new Xunit.Sdk.XunitException($"no row with {text} in {id}:\n{screen}");
+        }
+
         public static string Sql(string query)
         {
             using (var con = new SqliteConnection("Data Source=" + Database))

@@ -18,6 +18,7 @@ namespace ZennoNor.Tests
                 Assert.Contains("Start 2.4.1 (241)", s);
                 Assert.Contains("0 Kostenstellen", s);
                 Assert.Contains("Kein Webservice eingerichtet.", s);
+                Assert.Contains("Jeder Scan zählt eine Einheit.", s);
                 Assert.Contains("mm_STDAbgleich \"Stammdatenabgleich\"", s);
                 Assert.DoesNotContain("mm_ZebraScannerNeuStart", s);
             }
