@@ -27,7 +27,7 @@ namespace ZennoNor
 
         /// <summary>
         /// Defaults to today. It is replaced by the picker even when the chosen date falls before
-        /// the closed period, so such a date is still booked.
+        /// the closed period, so such a date is still booked and shown.
         /// </summary>
         DateTime Datum = System.DateTime.Now; 
 
@@ -128,8 +128,8 @@ namespace ZennoNor
             DatePickerFragment frag = DatePickerFragment.NewInstance(delegate (DateTime time)
             {
                 Datum = time;
-                // A date before the closed-period start only warns. It keeps Datum but leaves the
-                // label showing the old date.
+                txtDatum.Text = time.ToShortDateString();
+                // A date before the closed-period start only warns.
                 if (time < PWDatum)
                 {
                     ad = new Android.App.AlertDialog.Builder(this).Create();
@@ -141,12 +141,7 @@ namespace ZennoNor
                     });
                     ad.SetCanceledOnTouchOutside(true);
                     ad.Show();
-                    // Skips the label update, so the screen can show a date other than the one
-                    // that will be booked.
-                    return;
                 }
-                txtDatum.Text = time.ToShortDateString();
-
             });
 
             frag.Show(FragmentManager, DatePickerFragment.TAG);
