@@ -561,7 +561,7 @@ namespace ZennoNor.KOST
             sDatabaseName = Path.Combine(sDatabasedir, sName);
             if (!File.Exists(sDatabaseName))
                 sDatabaseName = Path.Combine(documentsfolder, sName);
-            SQLiteErrorCode ret = SetConnection(bCreateNewDatabase);
+            SQLiteErrorCode ret = SetConnection(false);
             if (ret == SQLiteErrorCode.Ok)
             {
                 if (CheckDatabase() != 0)

@@ -24,12 +24,14 @@ namespace ZennoNor.Tests
             var stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs"));
             if (Directory.Exists(Mail)) Directory.Delete(Mail, true);
             kost = Run(Path.Combine(stubs, "KostServer/bin/Debug/net10.0/KostServer.dll"), "--urls http://127.0.0.1:5181 --data " + Path.GetDirectoryName(KostData), 5181);
-            mail = Run(Path.Combine(stubs, "MailServer/bin/Debug/net10.0/MailServer.dll"), "--data " + Mail, 587);
+            mail = Run(Path.Combine(stubs, "MailServer/bin/Debug/net10.0/MailServer.dll"), "--data " + Mail, 587, Path.Combine(stubs, "MailServer/openssl.cnf"));
         }
 
-        static Process Run(string dll, string args, int port)
+        static Process Run(string dll, string args, int port, string openSslConf = null)
         {
-            var p = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {args}") { UseShellExecute = false, RedirectStandardOutput = true });
+            var start = new ProcessStartInfo("dotnet", $"\"{dll}\" {args}") { UseShellExecute = false, RedirectStandardOutput = true };
+            if (openSslConf != null) start.EnvironmentVariables["OPENSSL_CONF"] = openSslConf;
+            var p = Process.Start(start);
             p.BeginOutputReadLine();
             for (var until = DateTime.Now.AddSeconds(60); DateTime.Now < until; Thread.Sleep(200))
             {

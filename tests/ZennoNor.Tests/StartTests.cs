@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace ZennoNor.Tests
@@ -27,6 +28,17 @@ namespace ZennoNor.Tests
                 Assert.Contains("Start 2.4.1 (241)", app.Screen);
             Assert.Equal("2", Phone.Sql("SELECT count(*) FROM Log WHERE Text LIKE 'Start %'"));
             Assert.Equal("1", Phone.Sql("SELECT count(*) FROM Log WHERE Text='Neue Datenbank angelegt.'"));
+        }
+
+        [Fact]
+        public void EveryScreenOpensWithItsViewsAndStrings()
+        {
+            using (var app = Phone.Start())
+                foreach (var screen in typeof(MainActivity).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Android.App.Activity)) && t != typeof(MainActivity)))
+                {
+                    Assert.StartsWith("== " + screen.Name + ":", app.Do("start " + screen.Name));
+                    Assert.StartsWith("== MainActivity:", app.Do("back"));
+                }
         }
 
         [Fact]
