@@ -59,15 +59,16 @@ namespace ZennoNor
         {
             // Each value is set in memory for the running app and also saved under its settings
             // key, so it is kept after a restart.
+            clsCryptAE cr = new clsCryptAE("CRYPT_KEY_PLACEHOLDER");
             KostData.sWSURL = txtURL.Text;
             KostData.SetEinstellung("WSURL", KostData.sWSURL);
             KostData.sWSBCode = txtBCode.Text;
             KostData.SetEinstellung("WSBCode", KostData.sWSBCode);
             KostData.sWSUser = txtUSER.Text;
-            KostData.SetEinstellung("WSUser", KostData.sWSUser);
-            // The password is saved as plain text, exactly as it is typed in.
+            // User name and password are saved encrypted, as the start reads them.
+            KostData.SetEinstellung("WSUser", cr.EncryptData(KostData.sWSUser));
             KostData.sWSPasswort = txtPASS.Text;
-            KostData.SetEinstellung("WSPass", KostData.sWSPasswort);
+            KostData.SetEinstellung("WSPass", cr.EncryptData(KostData.sWSPasswort));
             // A log entry of type L is written for every save, even when nothing was changed.
             KostData.Writelog(KostData.GetUIString(Resource.String.SetChanged), "L", 0,"");
             // Every save closes the screen. Nothing is checked before it is stored.

@@ -49,6 +49,7 @@ namespace ZennoNor.Tests
                 Assert.Contains("  2: K300 | Restaurant", app.Do("close searchKstAE"));
                 app.Do("pick spinKostenstelle 1");
                 app.Do("tap btnSaveINV");
+                app.Do("wait");
                 Assert.Contains("spinKostenstelle: spinner, chosen 1", Record(app, "Wieder"));
             }
         }
@@ -235,6 +236,7 @@ namespace ZennoNor.Tests
             {
                 Record(app, "Alt");
                 app.Do("tap btnSaveINV");
+                app.Do("wait");
                 Record(app, "Neu");
                 app.Do("tap btnSaveINV");
                 app.Do("wait");

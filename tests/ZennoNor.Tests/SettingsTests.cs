@@ -128,7 +128,11 @@ namespace ZennoNor.Tests
                 app.Do("type WSUser kueche");
                 app.Do("type WSPass geheim1");
                 Assert.Contains("  0: Webservice Einstellungen geändert.", app.Do("tap btnSave"));
-                Assert.Equal(Phone.Url + "|4711|kueche", Setting("WSURL") + "|" + Setting("WSBCode") + "|" + Setting("WSUser"));
+                Assert.Equal(Phone.Url + "|4711|" + Phone.Login.Split('|')[0], Setting("WSURL") + "|" + Setting("WSBCode") + "|" + Setting("WSUser"));
+            }
+            using (var app = Phone.Start(fresh: false))
+            {
+                Assert.Contains("Angemeldet als kueche", app.Screen);
                 app.Do("menu mm_STDAbgleich");
                 Assert.Contains("Stammdaten aktualisiert (4711)", app.Do("wait"));
             }
