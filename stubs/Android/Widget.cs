@@ -121,8 +121,7 @@ namespace Android.Views
 
     public class View : Java.Lang.Object
     {
-        public View(Context context) { Context = context; }
-        public Context Context { get; }
+        public View(Context context) { }
         public int Id { get; set; }
         public bool Enabled { get; set; } = true;
         internal Color Background = Color.White;
