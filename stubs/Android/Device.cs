@@ -133,8 +133,15 @@ namespace DeviceRunner
 
         static Type Nested(string kind) => app.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("String") != null).GetNestedType(kind);
 
-        public static Dictionary<int, string> Names(string kind) =>
-            Nested(kind)?.GetFields().ToDictionary(f => (int)f.GetValue(null), f => f.Name) ?? new Dictionary<int, string>();
+        static readonly Dictionary<string, Dictionary<int, string>> names = new Dictionary<string, Dictionary<int, string>>();
+
+        /// <summary>The resource names of one kind by id, read once from the app's Resource class.</summary>
+        public static Dictionary<int, string> Names(string kind)
+        {
+            if (!names.TryGetValue(kind, out var map))
+                names[kind] = map = Nested(kind)?.GetFields().ToDictionary(f => (int)f.GetValue(null), f => f.Name) ?? new Dictionary<int, string>();
+            return map;
+        }
 
         public static int IdOf(string reference)
         {

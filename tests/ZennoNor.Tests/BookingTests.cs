@@ -10,18 +10,6 @@ namespace ZennoNor.Tests
     {
         const string Tomaten = "4001234500011";
 
-        static XElement Booked(string remark) =>
-            XDocument.Load(Servers.KostData).Root.Elements("Buchungen").FirstOrDefault(b => (string)b.Element("Bemerkung") == remark);
-
-        /// <summary>Records Tomaten, opens SaveAE and gives the remark; the button is left to the test.</summary>
-        static string Record(DeviceApp app, string remark, string quantity = null)
-        {
-            app.Do($"keys **{Tomaten}##");
-            if (quantity != null) { app.Do("type editViewMengeEKEH " + quantity); app.Do("tap btnSavenAE"); }
-            app.Do("menu mm_Continue");
-            return app.Do("type editBemerkung " + remark);
-        }
-
         [Fact]
         public void ContinueBooksTheGroupOrOpensSaveAeOrSaysNothingIsRecorded()
         {
@@ -43,14 +31,14 @@ namespace ZennoNor.Tests
         {
             using (var app = Phone.Synced())
             {
-                var s = Record(app, "Liste");
+                var s = Phone.Record(app, "Liste");
                 Assert.Contains("spinKostenstelle: spinner, chosen 0\n  0: K200 | Bar\n  1: K100 | Küche\n  2: K300 | Restaurant\n", s);
                 Assert.Contains("  0: K300 | Restaurant\nsearchKstAE", app.Do("search searchKstAE Rest"));
                 Assert.Contains("  2: K300 | Restaurant", app.Do("close searchKstAE"));
                 app.Do("pick spinKostenstelle 1");
                 app.Do("tap btnSaveINV");
                 app.Do("wait");
-                Assert.Contains("spinKostenstelle: spinner, chosen 1", Record(app, "Wieder"));
+                Assert.Contains("spinKostenstelle: spinner, chosen 1", Phone.Record(app, "Wieder"));
             }
         }
 
@@ -63,7 +51,7 @@ namespace ZennoNor.Tests
                 app.Do("wait");
                 app.Do("menu mm_STDAbgleich");
                 app.Do("wait");
-                var s = Record(app, "Lager");
+                var s = Phone.Record(app, "Lager");
                 Assert.Contains("  0: Hauptlager\n  1: K400 | Bankett\n", s);
                 Assert.Contains("btnSaveSLWB: \"Umbuchung\" (disabled)", s);
                 Assert.DoesNotContain("(disabled)", app.Do("pick spinKostenstelle 1"));
@@ -77,11 +65,11 @@ namespace ZennoNor.Tests
             {
                 foreach (var (button, art) in new[] { ("btnSaveINV", "INV"), ("btnSaveBST", "BST"), ("btnSaveWEG", "WEG"), ("btnSavePERS", "PERS") })
                 {
-                    Record(app, "Knopf-" + art);
+                    Phone.Record(app, "Knopf-" + art);
                     app.Do("tap " + button);
                     Assert.Contains("Liste übertragen (Nr. ", app.Do("wait"));
-                    Assert.Equal(art, (string)Booked("Knopf-" + art).Element("Art"));
-                    Assert.Equal("K200", (string)Booked("Knopf-" + art).Element("KsCode"));
+                    Assert.Equal(art, (string)Phone.Booked("Knopf-" + art).Element("Art"));
+                    Assert.Equal("K200", (string)Phone.Booked("Knopf-" + art).Element("KsCode"));
                 }
                 Assert.Equal("0", Phone.Sql("SELECT count(*) FROM Erf WHERE Uebertragen IS NULL"));
             }
@@ -95,10 +83,10 @@ namespace ZennoNor.Tests
                 app.Do("start Settings");
                 app.Do("type WSPass falsch");
                 app.Do("tap btnSave");
-                Record(app, "Abgelehnt");
+                Phone.Record(app, "Abgelehnt");
                 app.Do("tap btnSaveINV");
                 Assert.Contains("Fehler vom ERP-System: Anmeldung abgelehnt", app.Do("wait"));
-                Assert.Null(Booked("Abgelehnt"));
+                Assert.Null(Phone.Booked("Abgelehnt"));
                 Assert.Equal("1", Phone.Sql("SELECT count(*) FROM Erf WHERE Uebertragen IS NULL"));
             }
         }
@@ -108,12 +96,12 @@ namespace ZennoNor.Tests
         {
             using (var app = Phone.Synced())
             {
-                Record(app, "Umbuchung");
+                Phone.Record(app, "Umbuchung");
                 var pick = app.Do("tap btnSaveSLWB");
                 Assert.Contains("listViewKST: 2 rows\n  0: K100 | Küche\n  1: K300 | Restaurant", pick);
                 app.Do("long listViewKST 1");
                 app.Do("wait");
-                var b = Booked("Umbuchung");
+                var b = Phone.Booked("Umbuchung");
                 Assert.Equal("SLWB", (string)b.Element("Art"));
                 Assert.Equal("K200", (string)b.Element("KsCode"));
                 Assert.Equal("K300", (string)b.Element("KsCode2"));
@@ -128,7 +116,7 @@ namespace ZennoNor.Tests
                 app.Do("keys **4001234500035##");
                 app.Do("type editViewMengeEKEH 1");
                 app.Do("tap btnSavenAE");
-                var s = Record(app, "Gesperrt", "-2");
+                var s = Phone.Record(app, "Gesperrt", "-2");
                 Assert.Contains("btnSaveBST: \"Bestellung\" (disabled)", s);
                 Assert.Contains("btnSaveWEG: \"Schwund\" (disabled)", s);
                 Assert.Contains("btnSaveINV: \"Inventur\" (disabled)", s);
@@ -142,7 +130,7 @@ namespace ZennoNor.Tests
         {
             using (var app = Phone.Synced("010111100"))
             {
-                Record(app, "Altdatum");
+                Phone.Record(app, "Altdatum");
                 Assert.Contains("dialog: Datum wählen", app.Do("tap btnEditDatum"));
                 var s = app.Do("date 2025-12-24");
                 Assert.Contains("dialog: Buchungsdatum -- Die Periode ist abgeschlossen bis 01.01.2026", s);
@@ -176,7 +164,7 @@ namespace ZennoNor.Tests
         {
             using (var app = Phone.Synced("010111100"))
             {
-                Record(app, "Offen");
+                Phone.Record(app, "Offen");
                 app.Do("tap btnSaveINV");
                 app.Do("wait");
                 var s = app.Do("tap btnStatus2");
@@ -207,7 +195,7 @@ namespace ZennoNor.Tests
         {
             using (var app = Phone.Synced())
             {
-                Record(app, "Kopie");
+                Phone.Record(app, "Kopie");
                 app.Do("tap btnSaveINV");
                 app.Do("wait");
                 app.Do("menu mm_Booking");
@@ -234,10 +222,10 @@ namespace ZennoNor.Tests
         {
             using (var app = Phone.Synced("011111101"))
             {
-                Record(app, "Alt");
+                Phone.Record(app, "Alt");
                 app.Do("tap btnSaveINV");
                 app.Do("wait");
-                Record(app, "Neu");
+                Phone.Record(app, "Neu");
                 app.Do("tap btnSaveINV");
                 app.Do("wait");
                 Phone.Sql("UPDATE Erf SET UebertragenAm='2025-01-01 10:00:00' WHERE Bemerkung='Alt'");

@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
+using System.Xml.Linq;
 using DeviceRunner;
 using Mono.Data.Sqlite;
 using Xunit;
@@ -83,6 +85,19 @@ namespace ZennoNor.Tests
             app.Do("menu mm_STDAbgleich");
             app.Do("wait");
             return app;
+        }
+
+        /// <summary>The booking with this remark as the KOST stand-in stored it, or null.</summary>
+        public static XElement Booked(string remark) =>
+            XDocument.Load(Servers.KostData).Root.Elements("Buchungen").FirstOrDefault(b => (string)b.Element("Bemerkung") == remark);
+
+        /// <summary>Records Tomaten (with a quantity when the quantity screen asks), opens SaveAE and gives the remark.</summary>
+        public static string Record(DeviceApp app, string remark, string quantity = null)
+        {
+            app.Do("keys **4001234500011##");
+            if (quantity != null) { app.Do("type editViewMengeEKEH " + quantity); app.Do("tap btnSavenAE"); }
+            app.Do("menu mm_Continue");
+            return app.Do("type editBemerkung " + remark);
         }
 
         public static string Scan(DeviceApp app, string code)

@@ -13,16 +13,10 @@ namespace ZennoNor.Tests
     {
         static int ServerRows(string table) => XDocument.Load(Servers.KostData).Root.Elements(table).Count();
 
-        static string Booked(string remark) =>
-            XDocument.Load(Servers.KostData).Root.Elements("Buchungen").FirstOrDefault(b => (string)b.Element("Bemerkung") == remark)?.ToString() ?? "";
-
-        /// <summary>Records one article and books it as inventory on K100 with the remark, not sent yet.</summary>
         static void BookLocally(DeviceRunner.DeviceApp app, string remark)
         {
-            app.Do("keys **4001234500011##");
-            app.Do("menu mm_Continue");
+            Phone.Record(app, remark);
             app.Do("pick spinKostenstelle 1");
-            app.Do("type editBemerkung " + remark);
             app.Do("tap btnSaveINV");
             app.Do("wait");
         }
@@ -77,11 +71,11 @@ namespace ZennoNor.Tests
             using (var app = Phone.Synced("010111100"))
             {
                 BookLocally(app, "Transfer-A");
-                Assert.Equal("", Booked("Transfer-A"));
+                Assert.Null(Phone.Booked("Transfer-A"));
                 app.Do("menu mm_CloudBooking");
                 Assert.Contains("toast: Übertragung abgeschlossen.", app.Do("wait"));
-                Assert.Contains("<Art>INV</Art>", Booked("Transfer-A"));
-                Assert.Contains("<KsCode>K100</KsCode>", Booked("Transfer-A"));
+                Assert.Equal("INV", (string)Phone.Booked("Transfer-A").Element("Art"));
+                Assert.Equal("K100", (string)Phone.Booked("Transfer-A").Element("KsCode"));
                 Assert.Equal("1", Phone.Sql("SELECT Uebertragen FROM Erf WHERE Bemerkung='Transfer-A'"));
             }
         }
@@ -116,7 +110,7 @@ namespace ZennoNor.Tests
                 Assert.Contains("dialog: Webservice erreichbar -- Es gibt nicht übertragene Buchungen.", s);
                 app.Do("button 1");
                 app.Do("wait");
-                Assert.Contains("<Art>INV</Art>", Booked("Status-4"));
+                Assert.Equal("INV", (string)Phone.Booked("Status-4").Element("Art"));
             }
             using (var app = Phone.Start(fresh: false, wifi: false))
                 Assert.Contains("toast: Kein WLAN.", app.Do("tap btnStatus4"));
