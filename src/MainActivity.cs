@@ -323,7 +323,7 @@ namespace ZennoNor
                     }
                      catch (Exception ex)
                     {
-
+                        Android.Widget.Toast.MakeText(this, "Fehler:" + ex.Message, ToastLength.Short).Show();
                     }
                 });
 
@@ -343,12 +343,12 @@ namespace ZennoNor
                  if (data.GetStringExtra("restore") == "restore")
                 {
                     KostData.sql_con.Close();
-                    ZennoNor.KOST.KostData.DeleteDatabase();
                     string sRestoredb = ZennoNor.KOST.KostData.CS(data.GetStringExtra("db"));
                     string sMeldung = "DB nicht gefunden";
                     string sDBName = System.IO.Path.Combine(KostData.documentsfolder, "kost.db3");
                     if (System.IO.File.Exists(sRestoredb) == true)
                     {
+                        ZennoNor.KOST.KostData.DeleteDatabase();
                         System.IO.File.Copy(sRestoredb, sDBName);
                         sMeldung = "DB " + sRestoredb + " wiederhergestellt.";
                     }
@@ -1190,6 +1190,11 @@ namespace ZennoNor
                 ad.SetMessage(Resources.GetText(Resource.String.logBOOKINGWS));
                 ad.SetButton(Resources.GetText(Resource.String.yes), (c, ev) =>
                 {
+                    if (KostData.UebertragungLaeuftGerade == true)
+                    {
+                        MainActivity_Meldung("L", KostData.myRes.GetText(Resource.String.logLOCKED), 0, "");
+                        return;
+                    }
                     Task<string> TaskA = TesteWebserviceAsync(true);
                 });
                 ad.SetButton2(Resources.GetText(Resource.String.no), (c, ev) =>

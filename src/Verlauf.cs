@@ -99,8 +99,8 @@ namespace ZennoNor
 						alert.Show();
 					});
 					// This runs right after the dialog is queued, before the user answers, and
-					// switches the list to mode 0 without updating iVoS or the button caption.
-					AktVListe(0);
+					// keeps the list in the current mode.
+					AktVListe(iVoS);
 					return true;
                 default:
                     return false;

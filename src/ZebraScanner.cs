@@ -71,6 +71,7 @@ namespace ZennoNor
 
         public void ScannerNeuStart()
         {
+            DeInitScanner();
             if (barcodeManager != null)
             {
                 barcodeManager = null;

@@ -53,7 +53,7 @@ namespace ZennoNor.KOST
             cmd.CommandText += " UNION ";
             // Both SELECTs must keep the same column count and order, since UNION pairs columns by
             // position and the reader below reads them by index 0 to 6.
-            cmd.CommandText += "SELECT 0 AS SId, EkaId, '' AS Barcode, Bezeichnung AS EKA, altBez AS ALTBEZ, EKEH + '=' + RMenge + '*'+REZEH AS EKEH, Code AS IDCode FROM EkaOB WHERE (Barcode Is Null) ";
+            cmd.CommandText += "SELECT 0 AS SId, EkaId, '' AS Barcode, Bezeichnung AS EKA, altBez AS ALTBEZ, EKEH || '=' || RMenge || '*' || REZEH AS EKEH, Code AS IDCode FROM EkaOB WHERE (Barcode Is Null) ";
             if (sFilter != "") cmd.CommandText += "AND (Bezeichnung LIKE @filter OR ALTBEZ LIKE @filter) ";
             // The ORDER BY applies to the whole UNION, so master items and base items are
             // interleaved by name.
@@ -78,6 +78,7 @@ namespace ZennoNor.KOST
                 ID++;
             }
             reader.Close();
+            cmd.Dispose();
         }
 
         public override int Count

@@ -109,7 +109,7 @@ namespace ZennoNor.KOST
         }
 
         public static SqliteConnection sql_con;
-        static SqliteCommand sc1;
+        [ThreadStatic] static SqliteCommand sc1;
 
         public static bool CreateNewDatabase
         {
@@ -284,9 +284,9 @@ namespace ZennoNor.KOST
                             break;
                     }
                     erg = erg + " " + reader.GetString(1);
-                    erg = erg + "\r\nfür " + reader.GetString(8);
+                    erg = erg + "\r\nfür " + GetDRString(reader, 8);
                     if (reader.GetString(2) == "SLWB")
-                        erg = erg + "\r\nvon " + reader.GetString(9);
+                        erg = erg + "\r\nvon " + GetDRString(reader, 9);
                     string datum = reader.GetString(4);
                     int pos = datum.IndexOf(" ");
                     if (pos > 0)
@@ -879,6 +879,8 @@ namespace ZennoNor.KOST
                     typeOfMessage = "E";
                     text2 = ex.Message;
                 }
+                mail.Dispose();
+                client.Dispose();
                 Init();       // DB wird geschlossen und wieder geöffnet
                 Writelog(bodytext, typeOfMessage, 0, text2);
             }
@@ -965,6 +967,7 @@ namespace ZennoNor.KOST
                         text2 = ex.Message;
                     }
                 }
+                message.Dispose();
                 Init();       // DB wird geschlossen und wieder geöffnet
                 Writelog(bodytext, typeOfMessage, 0, text2);
             }
@@ -1680,7 +1683,7 @@ namespace ZennoNor.KOST
             command.CommandText = "DELETE FROM Log WHERE Art='S' AND Id="+ EDId.ToString();
             int ret2 = command.ExecuteNonQuery();
             Writelog(MengeUndEinheit + Bezeichnung, "S", EDId, Barcode );
-            return Convert.ToInt32(oret);
+            return ret;
         }
 
         public static string SaveBarcodeStr(string s)
@@ -1751,6 +1754,7 @@ namespace ZennoNor.KOST
             catch (Exception e)
             {
                 sLastError = sstep + e.Message;
+                return -996;
             }
             sstep = "§4.3 ";
             KostWebService.kost TestWebService = new KostWebService.kost();

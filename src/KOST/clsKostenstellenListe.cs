@@ -131,6 +131,7 @@ namespace ZennoNor.KOST
 
             }
             _DatenLesen.Close();
+            _SqlSC.Dispose();
         }
 
         //implement the properties and mehod from binding
@@ -158,11 +159,14 @@ namespace ZennoNor.KOST
 
             TextView tViewKST;
             tViewKST = (TextView) _view.FindViewById(Resource.Id.textViewKosKst);
-            // Because views are recycled, the HAUPTLAGER row keeps whatever code text the reused
-            // view last showed, as this branch never sets or clears it.
+            // The HAUPTLAGER row shows no code; its text is cleared because views are recycled.
             if (KostenstellenListe[position].KSCode != "HAUPTLAGER")
             {
                 tViewKST.Text = KostenstellenListe[position].KSCode;
+            }
+            else
+            {
+                tViewKST.Text = "";
             }
             
             TextView tViewBez = (TextView)_view.FindViewById(Resource.Id.textViewKosBe);

@@ -288,6 +288,7 @@ namespace Android.Widget
             set
             {
                 adapter = value;
+                scrap = null;
                 SelectedItemPosition = -1;
                 if (this is Spinner && value.Count > 0) SetSelection(0);
             }
@@ -304,7 +305,9 @@ namespace Android.Widget
             Device.Post(() => ItemSelected?.Invoke(this, new ItemSelectedEventArgs(Row(position), position, adapter.GetItemId(position))));
         }
 
-        internal View Row(int position) => adapter.GetView(position, null, this);
+        View scrap;
+        /// <summary>A row as the list shows it; like a scrolling list, it hands the adapter the row view it built last.</summary>
+        internal View Row(int position) => scrap = adapter.GetView(position, scrap, this);
         internal void PerformItemClick(int position) => ItemClick?.Invoke(this, new ItemClickEventArgs(Row(position), position, adapter.GetItemId(position)));
         internal void PerformLongClick(int position) => ItemLongClick?.Invoke(this, new ItemLongClickEventArgs(Row(position), position, adapter.GetItemId(position)));
     }

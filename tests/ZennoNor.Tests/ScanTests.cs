@@ -164,7 +164,10 @@ namespace ZennoNor.Tests
                 app.Do("type numEKEH 5");
                 Assert.Contains("  0: Tomaten passiert | Dose | 5 | Kt", app.Do("tap btnSpeichern"));
                 Assert.Equal("1", Phone.Sql("SELECT count(*) FROM Log WHERE Text='5 Kt Tomaten passiert, Dose'"));
-                Assert.Contains("dialog: Eintrag löschen", app.Do("menu menuKeyDELETE"));
+                app.Do("tap btnSwitch");
+                var ask = app.Do("menu menuKeyDELETE");
+                Assert.Contains("dialog: Eintrag löschen", ask);
+                Assert.Contains("LVVerlauf: 1 rows\n  0: Tomaten passiert | Dose | 6 | Kt", ask);
                 Assert.Contains("== MainActivity", app.Do("button 1"));
                 Assert.Equal("0", Phone.Sql("SELECT count(*) FROM ErfDetail"));
             }

@@ -71,6 +71,12 @@ namespace ZennoNor.Tests
                 Assert.Contains("Wollen sie die DB " + backup + " zurücksichern ?", app.Do("menu menuKeyRESTORE"));
                 Assert.Contains("DB " + backup + " wiederhergestellt.", app.Do("button 1"));
                 Assert.Equal("0|4", Phone.Sql("SELECT (SELECT count(*) FROM ErfDetail) || '|' || (SELECT count(*) FROM Kostenstellen)"));
+                app.Do("keys **4001234500011##");
+                app.Do("menu mm_Settings");
+                app.Do("menu menuKeyRESTORE");
+                File.Delete(backup);
+                Assert.Contains("  0: DB nicht gefunden", app.Do("button 1"));
+                Assert.Equal("1|4", Phone.Sql("SELECT (SELECT count(*) FROM ErfDetail) || '|' || (SELECT count(*) FROM Kostenstellen)"));
             }
         }
 
