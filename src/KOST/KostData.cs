@@ -1678,8 +1678,6 @@ namespace ZennoNor.KOST
             command.Parameters.AddWithValue("@MREZEH", dREZEH);
             command.Parameters.AddWithValue("@EDId", EDId);
             int ret = command.ExecuteNonQuery();
-            command.CommandText = "select last_insert_rowid()";
-            object oret = command.ExecuteScalar();
             command.CommandText = "DELETE FROM Log WHERE Art='S' AND Id="+ EDId.ToString();
             int ret2 = command.ExecuteNonQuery();
             Writelog(MengeUndEinheit + Bezeichnung, "S", EDId, Barcode );
