@@ -165,6 +165,7 @@ namespace ZennoNor
                 catch (ScannerException ex)
                 {
                     statusStr = ex.Message;
+                    Status?.Invoke("E", statusStr);
                 }
             }
             if (state == StatusData.ScannerStates.Waiting)
@@ -182,6 +183,7 @@ namespace ZennoNor
             if (state == StatusData.ScannerStates.Error)
             {
                 statusStr = KostData.myRes.GetText(Resource.String.ZScannerFehler);
+                Status?.Invoke("E", statusStr);
             }
         }
         void scanner_Data(object sender, DataEventArgs e)

@@ -1635,6 +1635,11 @@ namespace ZennoNor.KOST
             if (BCunbekannt != null)
             {
                 SId = NeuerBarcode(BC, BCunbekannt);    // Barcode neu anlegen
+                if (SId < 0)
+                {
+                    Writelog(sLastError, "E", 0, BCunbekannt);
+                    return -1;
+                }
             }
             command.CommandText = "INSERT INTO ErfDetail(Art,SId,EkaId,MEKEH,MREZEH,AngelegtAm)" +
                 "VALUES(@Art,@SId,@EkaID,@MEKEH,@MREZEH,@AngelegtAm)";
