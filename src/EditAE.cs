@@ -75,7 +75,7 @@ namespace ZennoNor
                 if (myBC.Uebertragen > 0)
                 {
                     TextDebug.Text = KOST.KostData.myRes.GetText(Resource.String.EintragUebertragen);
-                    btnSpeichern.Enabled = false; ;
+                    btnSpeichern.Enabled = false;
                     btnKill.Enabled = false;
                     return;
                 }

@@ -69,7 +69,7 @@ namespace ZennoNor
                 }
                 catch (Exception ex)
                 {
-                    ZennoNor.KOST.KostData.Lasterror = "SqliteConnection.SetConfig " + ex.Message;
+                    KostData.Lasterror = "SqliteConnection.SetConfig " + ex.Message;
                 }
             }
 
@@ -140,14 +140,14 @@ namespace ZennoNor
                isWifi = activeConnection.Type == ConnectivityType.Wifi;
             }
 
-            ZennoNor.KOST.KostData.CreateNewDatabase = false;
-            string sError = ZennoNor.KOST.KostData.Lasterror ;
-            SQLiteErrorCode iReturn = ZennoNor.KOST.KostData.Init();
+            KostData.CreateNewDatabase = false;
+            string sError = KostData.Lasterror ;
+            SQLiteErrorCode iReturn = KostData.Init();
             if (iReturn == SQLiteErrorCode.Ok)
             {
                 if (sError != "")
                 {
-                    ZennoNor.KOST.KostData.Writelog(sError, "E", 0, "");
+                    KostData.Writelog(sError, "E", 0, "");
                 }
             }
             else if (iReturn == SQLiteErrorCode.NotADatabase)
@@ -159,8 +159,8 @@ namespace ZennoNor
                     ad.SetMessage("Soll die ZennoNor DB neu erzeugt werden?");
                     ad.SetButton(Resources.GetText(Resource.String.yes), (c, ev) =>
                     {
-                        ZennoNor.KOST.KostData.DeleteDatabase();
-                        iReturn = ZennoNor.KOST.KostData.Init();
+                        KostData.DeleteDatabase();
+                        iReturn = KostData.Init();
                     });
                     ad.SetButton2(Resources.GetText(Resource.String.no), (c, ev) =>
                     {
@@ -176,7 +176,7 @@ namespace ZennoNor
                     string sL = iReturn.ToString();
                     ad = new AlertDialog.Builder(this).Create();
                     ad.SetTitle(Resources.GetText(Resource.String.error));
-                    ad.SetMessage(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.database) + " " + KostData.DatabaseName + " " + sL + "\n" + ZennoNor.KOST.KostData.Lasterror);
+                    ad.SetMessage(KostData.myRes.GetText(Resource.String.database) + " " + KostData.DatabaseName + " " + sL + "\n" + KostData.Lasterror);
                     ad.SetButton(Resources.GetText(Resource.String.OK), (c, ev) =>
                     {
                         try
@@ -193,34 +193,22 @@ namespace ZennoNor
                 });
             }
 
-            AppCenter.SetUserId(ZennoNor.KOST.KostData.GetEinstellung("Adresse0"));
+            AppCenter.SetUserId(KostData.GetEinstellung("Adresse0"));
 
             if (savedInstanceState == null)
             {
                 int i = 0;
-                ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logSTART) + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.app_version) + " (" + sVersionCode + ")", "L", 0);
+                KostData.Writelog(KostData.myRes.GetText(Resource.String.logSTART) + " " + KostData.myRes.GetText(Resource.String.app_version) + " (" + sVersionCode + ")", "L", 0);
 
-                i = ZennoNor.KOST.KostData.AnzahlKostenstellen;
+                i = KostData.AnzahlKostenstellen;
                 if (i == -1)
                 {
                     bDataBaseIsOK = false;
-                    sDataBaseErrors = sDataBaseErrors + "Kostenstellen:" + ZennoNor.KOST.KostData.Lasterror;
+                    sDataBaseErrors = sDataBaseErrors + "Kostenstellen:" + KostData.Lasterror;
                 }
-                ZennoNor.KOST.KostData.Writelog(i.ToString() + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logLOCALSTOCK), "L", 0);
+                KostData.Writelog(i.ToString() + " " + KostData.myRes.GetText(Resource.String.logLOCALSTOCK), "L", 0);
 
-                i = ZennoNor.KOST.KostData.AnzahlBarcodes;
-                if (i == -1)
-                {
-                    bDataBaseIsOK = false;
-                    if (sDataBaseErrors.Length > 0)
-                    {
-                        sDataBaseErrors = sDataBaseErrors + "\n";
-                    }
-                    sDataBaseErrors = sDataBaseErrors + "Barcodes:" + ZennoNor.KOST.KostData.Lasterror;
-                }
-                ZennoNor.KOST.KostData.Writelog(i.ToString() + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logBARCODES), "L", 0);
-
-                i = ZennoNor.KOST.KostData.AnzahlEkaOB;
+                i = KostData.AnzahlBarcodes;
                 if (i == -1)
                 {
                     bDataBaseIsOK = false;
@@ -228,77 +216,87 @@ namespace ZennoNor
                     {
                         sDataBaseErrors = sDataBaseErrors + "\n";
                     }
-                    sDataBaseErrors = sDataBaseErrors + "Artikel ohne BC:" + ZennoNor.KOST.KostData.Lasterror;
+                    sDataBaseErrors = sDataBaseErrors + "Barcodes:" + KostData.Lasterror;
                 }
-                ZennoNor.KOST.KostData.Writelog(i.ToString() + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logNOBARCODE), "L", 0);
+                KostData.Writelog(i.ToString() + " " + KostData.myRes.GetText(Resource.String.logBARCODES), "L", 0);
+
+                i = KostData.AnzahlEkaOB;
+                if (i == -1)
+                {
+                    bDataBaseIsOK = false;
+                    if (sDataBaseErrors.Length > 0)
+                    {
+                        sDataBaseErrors = sDataBaseErrors + "\n";
+                    }
+                    sDataBaseErrors = sDataBaseErrors + "Artikel ohne BC:" + KostData.Lasterror;
+                }
+                KostData.Writelog(i.ToString() + " " + KostData.myRes.GetText(Resource.String.logNOBARCODE), "L", 0);
             }
 
-            if (ZennoNor.KOST.KostData.CreateNewDatabase)
+            if (KostData.CreateNewDatabase)
             {
-                ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logNEWDB), "L", 0, KostData.DatabaseName);
+                KostData.Writelog(KostData.myRes.GetText(Resource.String.logNEWDB), "L", 0, KostData.DatabaseName);
             }
 
-            int iAnzNW = ZennoNor.KOST.KostData.AnzahlNichtUebertrageneErf();
+            int iAnzNW = KostData.AnzahlNichtUebertrageneErf();
             if (iAnzNW > 0)
             {
-                InsertListenEintrag("L", iAnzNW.ToString() + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logUNBOOKED), 0);
+                InsertListenEintrag("L", iAnzNW.ToString() + " " + KostData.myRes.GetText(Resource.String.logUNBOOKED), 0);
             }
 
             if (isWifi)
             {
-                InsertListenEintrag("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logWLAN), 0, "");
+                InsertListenEintrag("L", KostData.myRes.GetText(Resource.String.logWLAN), 0, "");
             }
 
-            if (ZennoNor.KOST.KostData.sWSUser == "")
+            if (KostData.sWSUser == "")
             {
-                InsertListenEintrag("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.hintNOSTD), 0, "");
+                InsertListenEintrag("L", KostData.myRes.GetText(Resource.String.hintNOSTD), 0, "");
             }
             else
             {
-                InsertListenEintrag("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.hintONLINE) + ZennoNor.KOST.KostData.sWSUser, 0, "");
+                InsertListenEintrag("L", KostData.myRes.GetText(Resource.String.hintONLINE) + KostData.sWSUser, 0, "");
             }
             
             // zebra scanner?
-            string sManufacturer = Android.OS.Build.Manufacturer; ;
+            string sManufacturer = Android.OS.Build.Manufacturer;
             if (MyZebrascanner == null)
             {
                 if ((sManufacturer.Contains("Zebra Technologies")) | (sManufacturer.Contains("Motorola Solutions")))
                 {
-                    InsertListenEintrag("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logZEBRASCANNER), 0, "");
+                    InsertListenEintrag("L", KostData.myRes.GetText(Resource.String.logZEBRASCANNER), 0, "");
                     MyZebrascanner = new ZebraScanner();
                     MyZebrascanner.Status += ZebraScannerStatus;
                     MyZebrascanner.ScanEvent += ZebraScanEvent;
-                    ZennoNor.KOST.KostData.Tastaturscanner = false;
+                    KostData.Tastaturscanner = false;
                 }
                 else
                 {
-                    ZennoNor.KOST.KostData.Tastaturscanner = true;
+                    KostData.Tastaturscanner = true;
                 }
             }
             else
             {
-                InsertListenEintrag("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logZEBRASCAN), 0, "");
+                InsertListenEintrag("L", KostData.myRes.GetText(Resource.String.logZEBRASCAN), 0, "");
                 MyZebrascanner.ScannerNeuStart();
             }
 
-            if (ZennoNor.KOST.KostData.iIgnoreCertifikateErrors != 0)
+            if (KostData.iIgnoreCertifikateErrors != 0)
             {
-                System.Security.Cryptography.AesCryptoServiceProvider oAES = new System.Security.Cryptography.AesCryptoServiceProvider();
-
                 System.Net.ServicePointManager.ServerCertificateValidationCallback += (o, certificate, chain, errors) =>
                 {
                     return true;
                 };
-                InsertListenEintrag("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logIGNORECERT), 0, "");
+                InsertListenEintrag("L", KostData.myRes.GetText(Resource.String.logIGNORECERT), 0, "");
             }
 
-            if (ZennoNor.KOST.KostData.AutoIncrement)
+            if (KostData.AutoIncrement)
             {
-                InsertListenEintrag("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logINCON), 0, "");
+                InsertListenEintrag("L", KostData.myRes.GetText(Resource.String.logINCON), 0, "");
             }
             else
             {
-                InsertListenEintrag("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logINCOFF), 0, "");
+                InsertListenEintrag("L", KostData.myRes.GetText(Resource.String.logINCOFF), 0, "");
             }
 
             if (isPad(this))
@@ -310,15 +308,15 @@ namespace ZennoNor
             {
                 ad = new AlertDialog.Builder(this).Create();
                 ad.SetTitle(Resources.GetText(Resource.String.warning));
-                ad.SetMessage(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.databaseERROR) + sDataBaseErrors);
+                ad.SetMessage(KostData.myRes.GetText(Resource.String.databaseERROR) + sDataBaseErrors);
                 ad.SetButton(Resources.GetText(Resource.String.logCLEANDB), (c, ev) =>
                 {
                     try
                     {
                         Android.Widget.Toast.MakeText(this, Resources.GetText(Resource.String.logSENDLOGS), ToastLength.Short).Show();
-                        ZennoNor.KOST.KostData.MailDatabase(sDataBaseErrors);
+                        KostData.MailDatabase(sDataBaseErrors);
                         KostData.sql_con.Close();
-                        ZennoNor.KOST.KostData.DeleteDatabase();
+                        KostData.DeleteDatabase();
                         Finish();
                     }
                      catch (Exception ex)
@@ -338,28 +336,28 @@ namespace ZennoNor
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            if ((int)resultCode == (int)Result.Ok)
+            if (resultCode == Result.Ok)
             {
                  if (data.GetStringExtra("restore") == "restore")
                 {
                     KostData.sql_con.Close();
-                    string sRestoredb = ZennoNor.KOST.KostData.CS(data.GetStringExtra("db"));
+                    string sRestoredb = KostData.CS(data.GetStringExtra("db"));
                     string sMeldung = "DB nicht gefunden";
                     string sDBName = System.IO.Path.Combine(KostData.documentsfolder, "kost.db3");
                     if (System.IO.File.Exists(sRestoredb) == true)
                     {
-                        ZennoNor.KOST.KostData.DeleteDatabase();
+                        KostData.DeleteDatabase();
                         System.IO.File.Copy(sRestoredb, sDBName);
                         sMeldung = "DB " + sRestoredb + " wiederhergestellt.";
                     }
-                    SQLiteErrorCode iReturn = ZennoNor.KOST.KostData.Init();
+                    SQLiteErrorCode iReturn = KostData.Init();
                     if(iReturn != SQLiteErrorCode.Ok)
                     {
-                        Android.Widget.Toast.MakeText(this, "Fehler:" + ZennoNor.KOST.KostData.Lasterror, ToastLength.Short).Show();
+                        Android.Widget.Toast.MakeText(this, "Fehler:" + KostData.Lasterror, ToastLength.Short).Show();
                     }
                     else
                     {
-                        ZennoNor.KOST.KostData.Writelog(sMeldung, "L", 0, "");
+                        KostData.Writelog(sMeldung, "L", 0, "");
                     }
                 }
 
@@ -386,14 +384,14 @@ namespace ZennoNor
                             sMeldung = "Backupfehler: " + e?.Message;
                         }
 
-                        SQLiteErrorCode iReturn = ZennoNor.KOST.KostData.Init();
+                        SQLiteErrorCode iReturn = KostData.Init();
                         if (iReturn != SQLiteErrorCode.Ok)
                         {
-                            Android.Widget.Toast.MakeText(this, "Fehler:" + ZennoNor.KOST.KostData.Lasterror, ToastLength.Short).Show();
+                            Android.Widget.Toast.MakeText(this, "Fehler:" + KostData.Lasterror, ToastLength.Short).Show();
                         }
                         else
                         {
-                            ZennoNor.KOST.KostData.Writelog(sMeldung, "L", 0, "");
+                            KostData.Writelog(sMeldung, "L", 0, "");
                         }
                     }
                 }
@@ -401,15 +399,15 @@ namespace ZennoNor
                 if (data.GetStringExtra("reset") == "reset")
                 {
                     KostData.sql_con.Close();
-                    ZennoNor.KOST.KostData.DeleteDatabase();
+                    KostData.DeleteDatabase();
                     Android.OS.Process.KillProcess(Android.OS.Process.MyPid());
                 }
 
                 if (data.GetStringExtra("mail") == "mail")
                 {
-                    string sMailMessage = ZennoNor.KOST.KostData.CS(data.GetStringExtra("mailmessage"));
+                    string sMailMessage = KostData.CS(data.GetStringExtra("mailmessage"));
                     Android.Widget.Toast.MakeText(this, Resources.GetText(Resource.String.logSENDLOGS), ToastLength.Short).Show();
-                    ZennoNor.KOST.KostData.MailDatabaseMailKit("MailDatabaseMailKit:Gesendet über Einstellungen\nNachricht:"+ sMailMessage); // MailKit
+                    KostData.MailDatabaseMailKit("MailDatabaseMailKit:Gesendet über Einstellungen\nNachricht:"+ sMailMessage); // MailKit
                     bIsMailDatabase = true;
                     Android.OS.Process.KillProcess(Android.OS.Process.MyPid());
                 }
@@ -432,7 +430,7 @@ namespace ZennoNor
                 MyZebrascanner.StarteScanner();
             }
             bIsMailDatabase = false;
-            ZennoNor.KOST.KostData.IsMainActiv = true;
+            KostData.IsMainActiv = true;
             StatusUpdate();
         }
 
@@ -442,14 +440,14 @@ namespace ZennoNor
             {
                 MyZebrascanner.StoppeScanner();
             }
-            ZennoNor.KOST.KostData.IsMainActiv = false;
+            KostData.IsMainActiv = false;
  
             base.OnPause();
         }
 
         protected override void OnDestroy()
         {
-            ZennoNor.KOST.KostData.IsMainActiv = false;
+            KostData.IsMainActiv = false;
             if (MyZebrascanner != null)
             {
                 MyZebrascanner.Status -= ZebraScannerStatus;
@@ -508,7 +506,7 @@ namespace ZennoNor
                         if ((KostData.AnzahlErfassteWEC() > 0) & (sA != ""))
                         {
                             bCreateNewAE = false;
-                            KostData.Writelog(KostData.myRes.GetText(Resource.String.logGROUP) + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logGROUPAUTOBOOK) , "L", 0, sA);
+                            KostData.Writelog(KostData.myRes.GetText(Resource.String.logGROUP) + " " + KostData.myRes.GetText(Resource.String.logGROUPAUTOBOOK) , "L", 0, sA);
                             Task<int> TaskA = KostData.BucheErfassung(4, sA, sATitel,DateTime.Now); // iTyp,sTaskBarcode
                         }
 
@@ -517,11 +515,10 @@ namespace ZennoNor
                         {
                             if (bCreateNewAE == true)
                             {
-                                Toast.MakeText(this, ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logNOBOOKED), ToastLength.Short).Show();
+                                Toast.MakeText(this, KostData.myRes.GetText(Resource.String.logNOBOOKED), ToastLength.Short).Show();
                             }
                             return true;
                         }
-                        SaveAE saveAE = new SaveAE();
                         IntentSave = new Intent(this, typeof(SaveAE));
                         this.StartActivity(IntentSave);
                         return true;
@@ -557,7 +554,7 @@ namespace ZennoNor
                     {
                         Android.Content.Intent intentA = new Android.Content.Intent(this, typeof(Verlauf));
                         intentA.PutExtra("VoS", 0);
-                        intentA.PutExtra("Info", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logLOG));
+                        intentA.PutExtra("Info", KostData.myRes.GetText(Resource.String.logLOG));
                         this.StartActivity(intentA);
                         return true;
                     }
@@ -575,15 +572,15 @@ namespace ZennoNor
                         {
                             sAutoIncrement = "1";
                         }
-                        ZennoNor.KOST.KostData.SetEinstellung("ScannerAutoIncrement", sAutoIncrement);
-                        ZennoNor.KOST.KostData.AutoIncrement = item.IsChecked;
+                        KostData.SetEinstellung("ScannerAutoIncrement", sAutoIncrement);
+                        KostData.AutoIncrement = item.IsChecked;
                         if (item.IsChecked)
                         {
-                            MainActivity_Meldung("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logINCON), 0);
+                            MainActivity_Meldung("L", KostData.myRes.GetText(Resource.String.logINCON), 0);
                         }
                         else
                         {
-                            MainActivity_Meldung("L", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logINCOFF), 0);
+                            MainActivity_Meldung("L", KostData.myRes.GetText(Resource.String.logINCOFF), 0);
                         }
                         return true;
                     }
@@ -597,8 +594,8 @@ namespace ZennoNor
                     }
                 case Resource.Id.mm_LoeschLog:
                     {
-                        Toast.MakeText(this, ZennoNor.KOST.KostData.myRes.GetText(Resource.String.hintLOGDEL), ToastLength.Short).Show();
-                        ZennoNor.KOST.KostData.KillLog();
+                        Toast.MakeText(this, KostData.myRes.GetText(Resource.String.hintLOGDEL), ToastLength.Short).Show();
+                        KostData.KillLog();
                         myLogLVAdapter.FillListe("");
                         return true;
                     }
@@ -632,7 +629,7 @@ namespace ZennoNor
                 return false;
             }
 
-            if (ZennoNor.KOST.KostData.Tastaturscanner)
+            if (KostData.Tastaturscanner)
             {
                 if (KostData.giBarcodeState > KostData.giBarcodeStateMax)
                 {
@@ -645,8 +642,8 @@ namespace ZennoNor
                             KostData.giBarcodeState = 0;
                             KostData.giBarcodeEndstate = 0;
                             bKameraScan = false;
-                            BarcodeScanned(ZennoNor.KOST.KostData.gsScancode);
-                            ZennoNor.KOST.KostData.gsScancode = "";
+                            BarcodeScanned(KostData.gsScancode);
+                            KostData.gsScancode = "";
                             return false;
                         }
                     }
@@ -654,7 +651,7 @@ namespace ZennoNor
                     {
                         if (Char.IsNumber(c))
                         {
-                            ZennoNor.KOST.KostData.gsScancode = ZennoNor.KOST.KostData.gsScancode + c;
+                            KostData.gsScancode = KostData.gsScancode + c;
                         }
                         return false;
                     }
@@ -672,7 +669,7 @@ namespace ZennoNor
                         KostData.gbIgnoreKeys = false;
                         KostData.giBarcodeState = 0;
                         KostData.giBarcodeEndstate = 0;
-                        ZennoNor.KOST.KostData.gsScancode = "";
+                        KostData.gsScancode = "";
                         return base.OnKeyDown(keyCode, e);
                     }
                 }
@@ -699,13 +696,13 @@ namespace ZennoNor
                     case ("C"): // charge/seriennummer
                         RunOnUiThread(() =>
                         {
-                            int iEPId = ZennoNor.KOST.KostData.CI(tmp[1]);
+                            int iEPId = KostData.CI(tmp[1]);
                             ad = new AlertDialog.Builder(this).Create();
                             ad.SetTitle(Resources.GetText(Resource.String.batchDELTITLE));
-                            ad.SetMessage(ZennoNor.KOST.KostData.ErfassungsInfoWEC(iEPId) + "\n" + Resources.GetText(Resource.String.batchDELMSG));
+                            ad.SetMessage(KostData.ErfassungsInfoWEC(iEPId) + "\n" + Resources.GetText(Resource.String.batchDELMSG));
                             ad.SetButton(Resources.GetText(Resource.String.batchDELYES), (c, ev) =>
                             {
-                                ZennoNor.KOST.KostData.KillChargenEntry(iEPId);
+                                KostData.KillChargenEntry(iEPId);
                                 myLogLVAdapter.NotifyDataSetChanged();
                             });
                             ad.SetButton2(Resources.GetText(Resource.String.batchDELNO), (c, ev) =>
@@ -716,11 +713,11 @@ namespace ZennoNor
                         });
                         break;
                     case ("S"):
-                        int iId = ZennoNor.KOST.KostData.CI(tmp[1]);
+                        int iId = KostData.CI(tmp[1]);
                         if (iId == 0) { 
                            if (tmp[2].Length > 0)
                             {
-                                clsBarcode myBarcode = ZennoNor.KOST.KostData.GetBarcode(tmp[2]);
+                                clsBarcode myBarcode = KostData.GetBarcode(tmp[2]);
                                 if (myBarcode != null)
                                 {
                                     Toast.MakeText(this, Resources.GetText(Resource.String.logMESSAGE) + myBarcode.Bezeichnung + Resources.GetText(Resource.String.logDELETED), ToastLength.Short).Show();
@@ -736,7 +733,7 @@ namespace ZennoNor
                         }
                         else 
                         {
-                            clsBarcode myInput = ZennoNor.KOST.KostData.GetInput(iId);
+                            clsBarcode myInput = KostData.GetInput(iId);
                             if (myInput == null)
                             {
                                 Toast.MakeText(this, Resources.GetText(Resource.String.logVOUCHER) + tmp[1] + Resources.GetText(Resource.String.logVOUCHERDELETED), ToastLength.Short).Show();
@@ -744,7 +741,7 @@ namespace ZennoNor
                             else
                             {
                                 Android.Content.Intent intent = new Android.Content.Intent(this, typeof(EditAE));
-                                intent.PutExtra("EDId", ZennoNor.KOST.KostData.CI(tmp[1]));
+                                intent.PutExtra("EDId", KostData.CI(tmp[1]));
                                 this.StartActivity(intent);
                                 RunOnUiThread(() =>
                                 {
@@ -809,10 +806,9 @@ namespace ZennoNor
 
             if (sBarcode.StartsWith("KOST|"))
             {
-                ZennoNor.KOST.KostData.SetEinstellungMitScan(sBarcode);
+                KostData.SetEinstellungMitScan(sBarcode);
 
-                View view = FindViewById(Resource.Id.mm_Settings);
-                if (ZennoNor.KOST.KostData.iAnzeigeEinstellungen == 0)
+                if (KostData.iAnzeigeEinstellungen == 0)
                 {
                     myMainMenu.FindItem(Resource.Id.mm_Settings).SetVisible(false);
                 }
@@ -847,25 +843,25 @@ namespace ZennoNor
                     else { 
                         RunOnUiThread(() =>
                     {
-                        ad = new AlertDialog.Builder(this).Create();                        ad.SetTitle(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logGROUP) + " " + sTitel);
-                        ad.SetButton(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logADDGROUP), (c, ev) =>
+                        ad = new AlertDialog.Builder(this).Create();                        ad.SetTitle(KostData.myRes.GetText(Resource.String.logGROUP) + " " + sTitel);
+                        ad.SetButton(KostData.myRes.GetText(Resource.String.logADDGROUP), (c, ev) =>
                          {
-                             int iEPid = ZennoNor.KOST.KostData.WECErfassen(sBarcode);
-                             ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logBATCH) + " " + sTitel + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logADDED), "C", iEPid, sBarcode);
+                             int iEPid = KostData.WECErfassen(sBarcode);
+                             KostData.Writelog(KostData.myRes.GetText(Resource.String.logBATCH) + " " + sTitel + " " + KostData.myRes.GetText(Resource.String.logADDED), "C", iEPid, sBarcode);
                          });
                         if (iAnzE > 0)
                         {
-                            ad.SetMessage(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logGROUPOPEN) + " " + iAnzE.ToString() + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logGROUPBOOKED));
-                            ad.SetButton2(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logAUTOBOOK), (c, ev) =>
+                            ad.SetMessage(KostData.myRes.GetText(Resource.String.logGROUPOPEN) + " " + iAnzE.ToString() + " " + KostData.myRes.GetText(Resource.String.logGROUPBOOKED));
+                            ad.SetButton2(KostData.myRes.GetText(Resource.String.logAUTOBOOK), (c, ev) =>
                             {
                                Task<int> TaskA = KostData.BucheErfassung(4, sBarcode, sTitel, DateTime.Now); // iTyp ,sTaskBarcode
                             });
                         }
-                        ad.SetButton3(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logNEWGROUP), (c, ev) =>
+                        ad.SetButton3(KostData.myRes.GetText(Resource.String.logNEWGROUP), (c, ev) =>
                          {
-                             ZennoNor.KOST.KostData.ErfassteWECleeren();
-                             ZennoNor.KOST.KostData.SetEinstellung("AktuellePFL", sBarcode);
-                             ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logBATCH) + " " + sTitel + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logADDED), "C-Neu", 0,sBarcode);
+                             KostData.ErfassteWECleeren();
+                             KostData.SetEinstellung("AktuellePFL", sBarcode);
+                             KostData.Writelog(KostData.myRes.GetText(Resource.String.logBATCH) + " " + sTitel + " " + KostData.myRes.GetText(Resource.String.logADDED), "C-Neu", 0,sBarcode);
                          });
                         ad.SetCanceledOnTouchOutside(true);
                         ad.Show();
@@ -874,8 +870,8 @@ namespace ZennoNor
                 }
                 else
                 {
-                    ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logGROUP) + " : " + sBarcode, "L", 0,  sBarcode);
-                    ZennoNor.KOST.KostData.SetEinstellung("AktuellePFL", sBarcode);
+                    KostData.Writelog(KostData.myRes.GetText(Resource.String.logGROUP) + " : " + sBarcode, "L", 0,  sBarcode);
+                    KostData.SetEinstellung("AktuellePFL", sBarcode);
                 }
                 return 0;
             }
@@ -883,22 +879,22 @@ namespace ZennoNor
             if (sBarcode.StartsWith("WEC|"))
             {
                 string[] tmp = sBarcode.Split('|');
-                if (ZennoNor.KOST.KostData.iChargeSofortUebernehmen == 1)
+                if (KostData.iChargeSofortUebernehmen == 1)
                 {
                     string sArtikel = "unbekannt.";
                     if (tmp.Length > 5)
                     {
                         sArtikel = tmp[4];
                     }
-                    int iEPId = ZennoNor.KOST.KostData.WECErfassen(sBarcode);
-                    ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logBATCH) + " " + sArtikel + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logADDED), "C", iEPId,sBarcode);
+                    int iEPId = KostData.WECErfassen(sBarcode);
+                    KostData.Writelog(KostData.myRes.GetText(Resource.String.logBATCH) + " " + sArtikel + " " + KostData.myRes.GetText(Resource.String.logADDED), "C", iEPId,sBarcode);
                 }
                 else
                 {
                     RunOnUiThread(() =>
                     {
                         ad = new AlertDialog.Builder(this).Create();
-                        ad.SetTitle(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logGROUP));
+                        ad.SetTitle(KostData.myRes.GetText(Resource.String.logGROUP));
                         string sWECtext = "Ugültig.";
                         string sArtikel = "unbekannt.";
                         if (tmp.Length > 5)
@@ -910,8 +906,8 @@ namespace ZennoNor
                         ad.SetButton(Resources.GetText(Resource.String.batchYES), (c, ev) =>
                         {
 
-                            int iEPId = ZennoNor.KOST.KostData.WECErfassen(sBarcode);
-                            ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logBATCH) + " " + sArtikel + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logADDED), "C", iEPId,sBarcode);
+                            int iEPId = KostData.WECErfassen(sBarcode);
+                            KostData.Writelog(KostData.myRes.GetText(Resource.String.logBATCH) + " " + sArtikel + " " + KostData.myRes.GetText(Resource.String.logADDED), "C", iEPId,sBarcode);
                         });
                         ad.SetButton2(Resources.GetText(Resource.String.batchNO), (c, ev) =>
                         {
@@ -922,10 +918,10 @@ namespace ZennoNor
                 }
                 return 0;
             }
-            clsBarcode myBarcode = ZennoNor.KOST.KostData.GetBarcode(sBarcode);
+            clsBarcode myBarcode = KostData.GetBarcode(sBarcode);
             if (myBarcode == null)
             {
-                ZennoNor.KOST.KostData.Writelog(sBarcode + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logNOTFOUND), "S", 0, sBarcode);
+                KostData.Writelog(sBarcode + " " + KostData.myRes.GetText(Resource.String.logNOTFOUND), "S", 0, sBarcode);
                 return 0;
             }
 
@@ -934,7 +930,7 @@ namespace ZennoNor
                 string sKST = myBarcode.AltBez;
                 if (KostData.AnzahlErfassteAE() == 0)
                 {
-                    ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logNOBOOKED), "L", 0, sKST);
+                    KostData.Writelog(KostData.myRes.GetText(Resource.String.logNOBOOKED), "L", 0, sKST);
                     return 0;
                 }
                 string sSlWBKSt = "";
@@ -957,7 +953,7 @@ namespace ZennoNor
                 {
                     myBarcode.MengeREZEH = 1;
                 }
-                ZennoNor.KOST.KostData.NeueEingabe(myBarcode, null);
+                KostData.NeueEingabe(myBarcode, null);
                 StatusUpdate();
                 if (KostData.iContinuousScan != 0 && bKameraScan == true)
                 {
@@ -992,19 +988,19 @@ namespace ZennoNor
             GC.Collect();
             GC.WaitForPendingFinalizers();
 
-            ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.menuatualize), "L", 0, ZennoNor.KOST.KostData.myRes.GetText(Resource.String.menuatualizestart) + DateTime.Now.ToString());
+            KostData.Writelog(KostData.myRes.GetText(Resource.String.menuatualize), "L", 0, KostData.myRes.GetText(Resource.String.menuatualizestart) + DateTime.Now.ToString());
             Task<bool> task = new Task<bool>(() => KostData.Stammdatenabgleich());
             task.Start();
             bool bRV = await task;
             if (bRV == true)
             {
-                ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logCATALOG) + " (" + ZennoNor.KOST.KostData.sWSBCode + ")", "W", 0, "OK");
+                KostData.Writelog(KostData.myRes.GetText(Resource.String.logCATALOG) + " (" + KostData.sWSBCode + ")", "W", 0, "OK");
                 StatusUpdate();
                 return true;
             }
             else
             {
-                ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logNOCATLOG) + " (" + ZennoNor.KOST.KostData.sWSBCode + ")", "E", 0, ZennoNor.KOST.KostData.Lasterror);
+                KostData.Writelog(KostData.myRes.GetText(Resource.String.logNOCATLOG) + " (" + KostData.sWSBCode + ")", "E", 0, KostData.Lasterror);
                 StatusUpdate();
                 return false;
             }
@@ -1020,13 +1016,13 @@ namespace ZennoNor
             bool bRV = await task;
             if (bRV == true)
             {
-                KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.Logpersoatu), "W", 0, "OK");
+                KostData.Writelog(KostData.myRes.GetText(Resource.String.Logpersoatu), "W", 0, "OK");
                 StatusUpdate();
                 return true;
             }
             else
             {
-                KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.Logpersoatunoatu), "E", 0, ZennoNor.KOST.KostData.Lasterror);
+                KostData.Writelog(KostData.myRes.GetText(Resource.String.Logpersoatunoatu), "E", 0, KostData.Lasterror);
                 StatusUpdate();
                 return false;
             }
@@ -1039,7 +1035,7 @@ namespace ZennoNor
             bool bRV = await task;
             if (bRV == true)
             {
-                Android.Widget.Toast.MakeText(this, ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logOK), ToastLength.Short).Show();
+                Android.Widget.Toast.MakeText(this, KostData.myRes.GetText(Resource.String.logOK), ToastLength.Short).Show();
             }
              return bRV;
          }
@@ -1048,35 +1044,35 @@ namespace ZennoNor
         {
             bool bRV = true;
 
-            Dictionary<int, string> Hash = ZennoNor.KOST.KostData.NichtUebertrageneErf();
-            ZennoNor.KOST.KostData.UebertragungLaeuftGerade = true;
+            Dictionary<int, string> Hash = KostData.NichtUebertrageneErf();
+            KostData.UebertragungLaeuftGerade = true;
 
-            if (ZennoNor.KOST.KostData.AnzahlNeueBarcodes() > 0)
+            if (KostData.AnzahlNeueBarcodes() > 0)
             {
-                int iBCReturn = ZennoNor.KOST.KostData.BucheNeueBarcodesAsync().Result;
+                int iBCReturn = KostData.BucheNeueBarcodesAsync().Result;
                 if (iBCReturn > 0)
                 {
-                    ZennoNor.KOST.KostData.Writelog(iBCReturn.ToString() + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.countSTD), "W", 0, "OK");
+                    KostData.Writelog(iBCReturn.ToString() + " " + KostData.myRes.GetText(Resource.String.countSTD), "W", 0, "OK");
                 }
                 else
                 {
-                    ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logERRORSTD) + ":" + ZennoNor.KOST.KostData.Lasterror, "E", 0, "Error");
+                    KostData.Writelog(KostData.myRes.GetText(Resource.String.logERRORSTD) + ":" + KostData.Lasterror, "E", 0, "Error");
                 }
             }
             foreach (KeyValuePair<int, string> entry in Hash)
             {
-                int iReturn = ZennoNor.KOST.KostData.BucheErfassungen("", 0, entry.Value, DateTime.Now, entry.Key);
+                int iReturn = KostData.BucheErfassungen("", 0, entry.Value, DateTime.Now, entry.Key);
                 if (iReturn > 0)
                 {
-                    ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logDATA) + entry.ToString() + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logBOOKED), "W", entry.Key, "OK");
+                    KostData.Writelog(KostData.myRes.GetText(Resource.String.logDATA) + entry.ToString() + KostData.myRes.GetText(Resource.String.logBOOKED), "W", entry.Key, "OK");
                 }
                 else
                 {
-                    ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logDATA) + entry.ToString() + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logERROR), "E", 0, ZennoNor.KOST.KostData.WSFehlernummer(iReturn));
+                    KostData.Writelog(KostData.myRes.GetText(Resource.String.logDATA) + entry.ToString() + KostData.myRes.GetText(Resource.String.logERROR), "E", 0, KostData.WSFehlernummer(iReturn));
                     bRV = false;
                 }
             }
-            ZennoNor.KOST.KostData.UebertragungLaeuftGerade = false; 
+            KostData.UebertragungLaeuftGerade = false; 
             StatusUpdate();
             return bRV;
         }
@@ -1092,20 +1088,20 @@ namespace ZennoNor
                         bool Result = ErfBuchen();
                         if (Result == true)
                         {
-                            ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logOK), "L", 0, "");
+                            KostData.Writelog(KostData.myRes.GetText(Resource.String.logOK), "L", 0, "");
                         }
                         else
                         {
-                            ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logDATA) + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logERROR), "L", 0, "");
+                            KostData.Writelog(KostData.myRes.GetText(Resource.String.logDATA) + " " + KostData.myRes.GetText(Resource.String.logERROR), "L", 0, "");
                         }
                     }
                     else
                     {
-                        ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logONLINE), "L", 0, "");
+                        KostData.Writelog(KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + KostData.myRes.GetText(Resource.String.logONLINE), "L", 0, "");
                     }
                     return "";
                 }
-               ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logERROfflineR), "L", 0, "");
+               KostData.Writelog(KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + KostData.myRes.GetText(Resource.String.logERROfflineR), "L", 0, "");
                return "";
             });
             task.Start();
@@ -1122,10 +1118,10 @@ namespace ZennoNor
             {
                 isWifi = activeConnection.Type == ConnectivityType.Wifi;
             }
-            int iAnzErfAE = ZennoNor.KOST.KostData.AnzahlErfassteAE();
-            int iAnzErfEP = ZennoNor.KOST.KostData.AnzahlErfassteWEC();
-            int iAnzGesp = ZennoNor.KOST.KostData.AnzahlNichtUebertrageneErf();
-            int iAnzBC = ZennoNor.KOST.KostData.AnzahlNeueBarcodes();
+            int iAnzErfAE = KostData.AnzahlErfassteAE();
+            int iAnzErfEP = KostData.AnzahlErfassteWEC();
+            int iAnzGesp = KostData.AnzahlNichtUebertrageneErf();
+            int iAnzBC = KostData.AnzahlNeueBarcodes();
 
             if (Looper.MainLooper.Thread == Java.Lang.Thread.CurrentThread())
             {
@@ -1134,11 +1130,11 @@ namespace ZennoNor
                 btnStatus3.Text = iAnzBC.ToString();
                 if (isWifi)
                 {
-                    btnStatus4.Text = ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logONLINE);
+                    btnStatus4.Text = KostData.myRes.GetText(Resource.String.logONLINE);
                 }
                 else
                 {
-                    btnStatus4.Text = ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logERROfflineR);
+                    btnStatus4.Text = KostData.myRes.GetText(Resource.String.logERROfflineR);
                 }
             }
             else
@@ -1150,11 +1146,11 @@ namespace ZennoNor
                     btnStatus3.Text = iAnzBC.ToString();
                     if (isWifi)
                     {
-                        btnStatus4.Text = ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logONLINE);
+                        btnStatus4.Text = KostData.myRes.GetText(Resource.String.logONLINE);
                     }
                     else
                     {
-                        btnStatus4.Text = ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logERROfflineR);
+                        btnStatus4.Text = KostData.myRes.GetText(Resource.String.logERROfflineR);
                     }
 
                 });
@@ -1172,18 +1168,18 @@ namespace ZennoNor
             if (!isWifi)
             {
                 if (!this.IsFinishing) { 
-                    Android.Widget.Toast.MakeText(this, ZennoNor.KOST.KostData.myRes.GetText(Resource.String.syncFAIL1) + "\n"+ KostData.Lasterror, ToastLength.Short).Show();  }
+                    Android.Widget.Toast.MakeText(this, KostData.myRes.GetText(Resource.String.syncFAIL1) + "\n"+ KostData.Lasterror, ToastLength.Short).Show();  }
                 return; 
             }
-            string sWSVersion = ZennoNor.KOST.KostData.AktuelleWebServiceVersion();
+            string sWSVersion = KostData.AktuelleWebServiceVersion();
             if (sWSVersion =="")
             {
-                ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logERROfflineR), "E", 0, ZennoNor.KOST.KostData.Lasterror);
+                KostData.Writelog(KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + KostData.myRes.GetText(Resource.String.logERROfflineR), "E", 0, KostData.Lasterror);
                 return;
             }
-            ZennoNor.KOST.KostData.Writelog(ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logWSVERSION) + " : " + sWSVersion, "L", 0, "");
+            KostData.Writelog(KostData.myRes.GetText(Resource.String.logWSVERSION) + " : " + sWSVersion, "L", 0, "");
 
-            if ((ZennoNor.KOST.KostData.AnzahlNichtUebertrageneErf() > 0) | (ZennoNor.KOST.KostData.AnzahlNeueBarcodes() > 0))
+            if ((KostData.AnzahlNichtUebertrageneErf() > 0) | (KostData.AnzahlNeueBarcodes() > 0))
             {
                 ad = new AlertDialog.Builder(this).Create();
                 ad.SetTitle(Resources.GetText(Resource.String.logBOOKINGWSVERS));
@@ -1213,8 +1209,8 @@ namespace ZennoNor
 
         private void BtnStatus3_Click(object sender, EventArgs e)
         {
-            int iAnzBC = ZennoNor.KOST.KostData.AnzahlNeueBarcodes();
-            string sMeldung = ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logNOTIFYBC) + " " + iAnzBC.ToString();
+            int iAnzBC = KostData.AnzahlNeueBarcodes();
+            string sMeldung = KostData.myRes.GetText(Resource.String.logNOTIFYBC) + " " + iAnzBC.ToString();
             Android.Widget.Toast.MakeText(this, sMeldung, ToastLength.Short).Show();
         }
 
@@ -1226,24 +1222,24 @@ namespace ZennoNor
 
         private void BtnStatus1_Click(object sender, EventArgs e)
         {
-            int iAnzErfAE = ZennoNor.KOST.KostData.AnzahlErfassteAE() + KostData.AnzahlErfassteWEC();
+            int iAnzErfAE = KostData.AnzahlErfassteAE() + KostData.AnzahlErfassteWEC();
             if (iAnzErfAE == 0)
             {
-                string sMeldung = ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logNOMOVEMENTS) + " " + iAnzErfAE.ToString();
+                string sMeldung = KostData.myRes.GetText(Resource.String.logNOMOVEMENTS) + " " + iAnzErfAE.ToString();
                 Toast.MakeText(this, sMeldung, ToastLength.Short).Show();
             }
             else
             {
                 Android.Content.Intent intent = new Android.Content.Intent(this, typeof(Verlauf));
                 intent.PutExtra("VoS", 0);
-                intent.PutExtra("Info", ZennoNor.KOST.KostData.myRes.GetText(Resource.String.logLOG));
+                intent.PutExtra("Info", KostData.myRes.GetText(Resource.String.logLOG));
                 this.StartActivity(intent);
             }
         }
 
         void ZebraScannerStatus(string art, string status)
         {
-            ZennoNor.KOST.KostData.Writelog(status, art, 0);
+            KostData.Writelog(status, art, 0);
 
             Java.Lang.Thread mainThread = Looper.MainLooper.Thread;
             Java.Lang.Thread.CurrentThread(); // kein runonUithread notwendig
@@ -1254,7 +1250,7 @@ namespace ZennoNor
         {
             Java.Lang.Thread mainThread = Looper.MainLooper.Thread;
             Java.Lang.Thread.CurrentThread(); // kein runonUithread notwendig
-                if (ZennoNor.KOST.KostData.IsMainActiv)
+                if (KostData.IsMainActiv)
                 {
                     bKameraScan = false;
                     BarcodeScanned(data);
@@ -1284,7 +1280,7 @@ namespace ZennoNor
                         {
                             try
                             {
-                                string sUPDf = ZennoNor.KOST.KostData.sWSURL.Replace("kost.asmx", "Updates/" + tmp[1]);
+                                string sUPDf = KostData.sWSURL.Replace("kost.asmx", "Updates/" + tmp[1]);
                                 Xamarin.Essentials.Browser.OpenAsync(sUPDf, BrowserLaunchMode.External).Wait();
                             }
                             catch (Exception ex)
@@ -1309,12 +1305,12 @@ namespace ZennoNor
             if (sLastVersion == "-1")
             {
                 Android.Widget.Toast.MakeText(this, Resources.GetText(Resource.String.updateWARNING), ToastLength.Short).Show();
-                ZennoNor.KOST.KostData.Writelog(Resources.GetText(Resource.String.logUPDATEERROR), "E", 0, ua.LastError);
+                KostData.Writelog(Resources.GetText(Resource.String.logUPDATEERROR), "E", 0, ua.LastError);
             }
             else if (sLastVersion == "-2")
             {
                 Android.Widget.Toast.MakeText(this, Resources.GetText(Resource.String.logNOCONNECTION), ToastLength.Short).Show();
-                ZennoNor.KOST.KostData.Writelog(Resources.GetText(Resource.String.logNOCONNECTION), "E", 0, "");
+                KostData.Writelog(Resources.GetText(Resource.String.logNOCONNECTION), "E", 0, "");
             }
             else
             {
@@ -1350,7 +1346,7 @@ namespace ZennoNor
                         {
                             try
                             {
-                                string m_uri = ZennoNor.KOST.KostData.sWSURL.Replace("kost.asmx", "Updates/" + tmp[1]);
+                                string m_uri = KostData.sWSURL.Replace("kost.asmx", "Updates/" + tmp[1]);
                                 string m_filePath = "";
                                 m_filePath = Xamarin.Essentials.FileSystem.CacheDirectory + "/" + tmp[1];
                                 File.Delete(m_filePath);
@@ -1379,12 +1375,12 @@ namespace ZennoNor
             if (sLastVersion == "-1")
             {
                 Android.Widget.Toast.MakeText(this, Resources.GetText(Resource.String.updateWARNING), ToastLength.Short).Show();
-                ZennoNor.KOST.KostData.Writelog(Resources.GetText(Resource.String.logUPDATEERROR), "E", 0, ua.LastError);
+                KostData.Writelog(Resources.GetText(Resource.String.logUPDATEERROR), "E", 0, ua.LastError);
             }
             else if (sLastVersion == "-2")
             {
                 Android.Widget.Toast.MakeText(this, Resources.GetText(Resource.String.logNOCONNECTION), ToastLength.Short).Show();
-                ZennoNor.KOST.KostData.Writelog(Resources.GetText(Resource.String.logNOCONNECTION), "E", 0, "");
+                KostData.Writelog(Resources.GetText(Resource.String.logNOCONNECTION), "E", 0, "");
             }
             else
             {
@@ -1408,7 +1404,7 @@ namespace ZennoNor
                 }
                 if (System.IO.File.Exists(m_filePath))
                 {
-                    string sInstall = InstallAPK(m_filePath);
+                    InstallAPK(m_filePath);
                 }
                 else
                 {
@@ -1433,17 +1429,14 @@ namespace ZennoNor
             {
                 string sError = ex.Message + " : " + ex.InnerException?.Message;
                 Android.Widget.Toast.MakeText(this, Resources.GetText(Resource.String.update3), ToastLength.Long).Show();
-                ZennoNor.KOST.KostData.Writelog(Resources.GetText(Resource.String.update3), "E", 0 ,sError );
+                KostData.Writelog(Resources.GetText(Resource.String.update3), "E", 0 ,sError );
                 Splash.Progress = 0;
             }
         }
 
         private void DownloadProgressCallback(object sender, DownloadProgressChangedEventArgs e)
         {
-            int TotalSize = Convert.ToInt32(e.TotalBytesToReceive.ToString());
-            int RecievedSize = Convert.ToInt32(e.BytesReceived.ToString());
-
-            int Percentage = Convert.ToInt32(e.ProgressPercentage.ToString());
+            int Percentage = e.ProgressPercentage;
             Splash.Progress = Percentage;
 
             if (Percentage == 100)
@@ -1481,7 +1474,7 @@ namespace ZennoNor
                 {
                     string sError = e.Message + " : " + e.InnerException?.Message;
                     Android.Widget.Toast.MakeText(this, Resources.GetText(Resource.String.update3), ToastLength.Long).Show();
-                    ZennoNor.KOST.KostData.Writelog(Resources.GetText(Resource.String.update3), "E", 0, sError);
+                    KostData.Writelog(Resources.GetText(Resource.String.update3), "E", 0, sError);
                 }
             });
             return "";

@@ -44,7 +44,7 @@ namespace ZennoNor
             lblBC.Text = Resources.GetText(Resource.String.BCodeWS);
             lblUser.Text = Resources.GetText(Resource.String.WebUserWS);
             lblPass.Text = Resources.GetText(Resource.String.WebPassWS);
-            btnSave.Text = Resources.GetText(Resource.String.SaveTitle); ;
+            btnSave.Text = Resources.GetText(Resource.String.SaveTitle);
 
             // Fill the fields from the static values, not from storage, so they show what is in
             // use now.

@@ -209,7 +209,7 @@ namespace ZennoNor
 		{
 			//override für die menüeinträge -- diese werden über einen
 			//menüeintrag aus dem layout inflater geholt
-			MenuInflater.Inflate(Resource.Layout.MenuSettings, (Android.Views.IMenu)menu);
+			MenuInflater.Inflate(Resource.Layout.MenuSettings, menu);
 			return base.OnCreateOptionsMenu(menu);
 		}
 

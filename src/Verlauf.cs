@@ -64,7 +64,7 @@ namespace ZennoNor
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             // Die Optionen aus der Menüressource parsen.
-            MenuInflater.Inflate(Resource.Layout.Menu, (Android.Views.IMenu)menu);
+            MenuInflater.Inflate(Resource.Layout.Menu, menu);
             return base.OnCreateOptionsMenu(menu);
         }
 

@@ -174,7 +174,7 @@ namespace ZennoNor
             }
             if (state == StatusData.ScannerStates.Scanning)
             {
-                 statusStr = KostData.myRes.GetText(Resource.String.ZScannerLiest); ;
+                 statusStr = KostData.myRes.GetText(Resource.String.ZScannerLiest);
             }
             if (state == StatusData.ScannerStates.Disabled)
             {

@@ -20,11 +20,11 @@ namespace ZennoNor
             byte[] keyBytes = System.Text.Encoding.Unicode.GetBytes(key);
             byte[] hash = sha1.ComputeHash(keyBytes);
             var truncateHash = hash;
-            hash = new byte[length - 1 + 1];
+            hash = new byte[length];
 
             if (truncateHash != null)
             {
-                Array.Copy(truncateHash, hash, Math.Min(length - 1 + 1, truncateHash.Length));
+                Array.Copy(truncateHash, hash, Math.Min(length, truncateHash.Length));
             }
             return hash;
         }

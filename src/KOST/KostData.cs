@@ -81,31 +81,31 @@ namespace ZennoNor.KOST
         public static bool Tastaturscanner
         {
             get { return gbTastaturscanner;  }
-            set {  gbTastaturscanner = value; ;  }
+            set { gbTastaturscanner = value; }
         }
 
         public static bool IsMainActiv
         {
             get { return bIsMainActiv; }
-            set { bIsMainActiv = value; ; }
+            set { bIsMainActiv = value; }
         }
 
         public static bool AutoIncrement
         {
             get { return gbAutoIncrement; }
-            set { gbAutoIncrement = value; ; }
+            set { gbAutoIncrement = value; }
         }
 
         public static string Lasterror
         {
             get { return sLastError; }
-            set { sLastError = value; ; }
+            set { sLastError = value; }
         }
 
         public static bool UebertragungLaeuftGerade
         {
             get { return gbUebertragungLaeuftGerade; }
-            set { gbUebertragungLaeuftGerade = value; ; }
+            set { gbUebertragungLaeuftGerade = value; }
         }
 
         public static SqliteConnection sql_con;
@@ -1185,8 +1185,7 @@ namespace ZennoNor.KOST
                 return false;
             }
             stopWatch.Stop();
-            // Get the elapsed time as a TimeSpan value.
-            TimeSpan ts = stopWatch.Elapsed;
+            // Get the elapsed time in seconds.
             string elapsedTime = stopWatch.Elapsed.TotalSeconds.ToString("#.##");
             if (bLog)
             {
@@ -1243,7 +1242,6 @@ namespace ZennoNor.KOST
             DataTable dt = new DataTable();
             KostWebService.kost TestWebService = new KostWebService.kost();
             TestWebService.Url = sWSURL;
-            long IdleWS = TestWebService.Timeout;
             sstep = "§1.2";
             Thread.Sleep(500);
             try
@@ -1467,10 +1465,9 @@ namespace ZennoNor.KOST
                 Writelog(sLastError, "L");
             }
 
-            // Get the elapsed time as a TimeSpan value.
+            // Get the elapsed time in seconds.
 
             stopWatch.Stop();
-            TimeSpan ts = stopWatch.Elapsed;
             string elapsedTime = stopWatch.Elapsed.TotalSeconds.ToString("#.##");
             Writelog(GetUIString(Resource.String.LoadedIn) + " " + elapsedTime + " " + GetUIString(Resource.String.seconds), "L");
 
