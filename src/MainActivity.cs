@@ -1101,7 +1101,7 @@ namespace ZennoNor
                     }
                     return "";
                 }
-               KostData.Writelog(KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + KostData.myRes.GetText(Resource.String.logERROfflineR), "L", 0, "");
+               KostData.Writelog(KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + KostData.myRes.GetText(Resource.String.logOFFLINE), "L", 0, "");
                return "";
             });
             task.Start();
@@ -1134,7 +1134,7 @@ namespace ZennoNor
                 }
                 else
                 {
-                    btnStatus4.Text = KostData.myRes.GetText(Resource.String.logERROfflineR);
+                    btnStatus4.Text = KostData.myRes.GetText(Resource.String.logOFFLINE);
                 }
             }
             else
@@ -1150,7 +1150,7 @@ namespace ZennoNor
                     }
                     else
                     {
-                        btnStatus4.Text = KostData.myRes.GetText(Resource.String.logERROfflineR);
+                        btnStatus4.Text = KostData.myRes.GetText(Resource.String.logOFFLINE);
                     }
 
                 });
@@ -1174,7 +1174,7 @@ namespace ZennoNor
             string sWSVersion = KostData.AktuelleWebServiceVersion();
             if (sWSVersion =="")
             {
-                KostData.Writelog(KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + KostData.myRes.GetText(Resource.String.logERROfflineR), "E", 0, KostData.Lasterror);
+                KostData.Writelog(KostData.myRes.GetText(Resource.String.logWEBSERVICE) + " " + KostData.myRes.GetText(Resource.String.logOFFLINE), "E", 0, KostData.Lasterror);
                 return;
             }
             KostData.Writelog(KostData.myRes.GetText(Resource.String.logWSVERSION) + " : " + sWSVersion, "L", 0, "");

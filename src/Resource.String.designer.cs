@@ -590,7 +590,7 @@ namespace ZennoNor {
 			public const int InputAlertOK = 2131755059;
 			
 			// aapt resource value: 0x7f03005e
-			public const int IoConnectoinNotOpen = 2130903134;
+			public const int IoConnectionNotOpen = 2130903134;
 			
 			// aapt resource value: 0x7f120140
 			public const int item_view_role_description = 2131755328;
@@ -647,7 +647,7 @@ namespace ZennoNor {
 			public const int logdeleted = 2130903150;
 			
 			// aapt resource value: 0x7f030070
-			public const int logERROfflineR = 2130903152;
+			public const int logOFFLINE = 2130903152;
 			
 			// aapt resource value: 0x7f030071
 			public const int logERROR = 2130903153;
@@ -1379,7 +1379,7 @@ namespace ZennoNor {
 			public const int NoConnectiontoDatabase3 = 2130903203;
 			
 			// aapt resource value: 0x7f0300a4
-			public const int NoDatabaseExireditin = 2130903204;
+			public const int NoDatabaseFile = 2130903204;
 			
 			// aapt resource value: 0x7f0300a5
 			public const int NoDatabaseExpedited = 2130903205;
@@ -1388,7 +1388,7 @@ namespace ZennoNor {
 			public const int Noentryforbooking = 2130903206;
 			
 			// aapt resource value: 0x7f0300a7
-			public const int NoIoBusinessObject5 = 2130903207;
+			public const int NoDatabase = 2130903207;
 			
 			// aapt resource value: 0x7f0300a8
 			public const int NOServerconnection = 2130903208;

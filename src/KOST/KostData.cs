@@ -629,12 +629,12 @@ namespace ZennoNor.KOST
             string sstep = "§1.";
             if (sql_con == null)
             {
-                sLastError = myRes.GetText(Resource.String.NoIoBusinessObject5);
+                sLastError = myRes.GetText(Resource.String.NoDatabase);
                 return -1;
             }
             if (sql_con.State != ConnectionState.Open)
             {
-                sLastError = myRes.GetText(Resource.String.IoConnectoinNotOpen);
+                sLastError = myRes.GetText(Resource.String.IoConnectionNotOpen);
                 return -1;
             }
 
@@ -664,12 +664,12 @@ namespace ZennoNor.KOST
             string sstep = "§1.";
             if (sql_con == null)
             {
-                sLastError = myRes.GetText(Resource.String.NoIoBusinessObject5);
+                sLastError = myRes.GetText(Resource.String.NoDatabase);
                 return -1;
             }
             if (sql_con.State != ConnectionState.Open)
             {
-                sLastError = myRes.GetText(Resource.String.IoConnectoinNotOpen);
+                sLastError = myRes.GetText(Resource.String.IoConnectionNotOpen);
                 return -1;
             }
             try
@@ -885,7 +885,7 @@ namespace ZennoNor.KOST
                 Writelog(bodytext, typeOfMessage, 0, text2);
             }
             else
-                Writelog(myRes.GetText(Resource.String.NoDatabaseExireditin) + sDatabaseName + myRes.GetText(Resource.String.notfound), "L", 0, sDatabaseName);
+                Writelog(myRes.GetText(Resource.String.NoDatabaseFile) + sDatabaseName + myRes.GetText(Resource.String.notfound), "L", 0, sDatabaseName);
         }
 
         public static void MailDatabaseMailKit(string AdditionalText)
@@ -972,7 +972,7 @@ namespace ZennoNor.KOST
                 Writelog(bodytext, typeOfMessage, 0, text2);
             }
             else
-                Writelog(myRes.GetText(Resource.String.NoDatabaseExireditin) + sDatabaseName + myRes.GetText(Resource.String.notfound), "L", 0, sDatabaseName);
+                Writelog(myRes.GetText(Resource.String.NoDatabaseFile) + sDatabaseName + myRes.GetText(Resource.String.notfound), "L", 0, sDatabaseName);
         }
 
 
@@ -983,12 +983,12 @@ namespace ZennoNor.KOST
             int anz = 0;
             if (sql_con == null)
             {
-                sLastError = myRes.GetText(Resource.String.NoIoBusinessObject5);
+                sLastError = myRes.GetText(Resource.String.NoDatabase);
                 return -1;
             }
             if (sql_con.State != ConnectionState.Open)
             {
-                sLastError = myRes.GetText(Resource.String.IoConnectoinNotOpen);
+                sLastError = myRes.GetText(Resource.String.IoConnectionNotOpen);
                 return -1;
             }
 
@@ -1147,21 +1147,21 @@ namespace ZennoNor.KOST
             stopWatch.Start();
             if (sql_con == null)
             {
-                sLastError = myRes.GetText(Resource.String.NoIoBusinessObject5);
+                sLastError = myRes.GetText(Resource.String.NoDatabase);
                 return false;
             }
             if (sql_con.State != ConnectionState.Open)
             {
-                sLastError = myRes.GetText(Resource.String.IoConnectoinNotOpen);
+                sLastError = myRes.GetText(Resource.String.IoConnectionNotOpen);
                 return false;
             }
 
-            KostWebService.kost TestWebService = new KostWebService.kost();
-            TestWebService.Url = sWSURL;
+            KostWebService.kost WebService = new KostWebService.kost();
+            WebService.Url = sWSURL;
             try
             {
                 sstep = "§2.";
-                string Info = TestWebService.AEBetriebsinfo(sWSBCode, sWSUser, sWSPasswort);
+                string Info = WebService.AEBetriebsinfo(sWSBCode, sWSUser, sWSPasswort);
                 if (Info == null)
                 {
                     Writelog(myRes.GetText(Resource.String.NOServerconnection), "W", 0, "OK");
@@ -1201,12 +1201,12 @@ namespace ZennoNor.KOST
             stopWatch.Start();
             if (sql_con == null)
             {
-                sLastError = myRes.GetText(Resource.String.NoIoBusinessObject5);
+                sLastError = myRes.GetText(Resource.String.NoDatabase);
                 return false;
             }
             if (sql_con.State != ConnectionState.Open)
             {
-                sLastError = myRes.GetText(Resource.String.IoConnectoinNotOpen);
+                sLastError = myRes.GetText(Resource.String.IoConnectionNotOpen);
                 return false;
             }
             int anzneu = AnzahlNeueBarcodes();
@@ -1240,13 +1240,13 @@ namespace ZennoNor.KOST
             #region Download Kostenstellen
             sstep = "§1.1 ";
             DataTable dt = new DataTable();
-            KostWebService.kost TestWebService = new KostWebService.kost();
-            TestWebService.Url = sWSURL;
+            KostWebService.kost WebService = new KostWebService.kost();
+            WebService.Url = sWSURL;
             sstep = "§1.2";
             Thread.Sleep(500);
             try
             {
-                dt = TestWebService.AEKostenstellen(sWSBCode, sWSUser, sWSPasswort);
+                dt = WebService.AEKostenstellen(sWSBCode, sWSUser, sWSPasswort);
                 sstep = "§1.2.1 ";
                 if (dt != null)
                 {
@@ -1317,7 +1317,7 @@ namespace ZennoNor.KOST
             Thread.Sleep(500);
             try
             {
-                dt = TestWebService.AEStammdaten(sWSBCode, sWSUser, sWSPasswort);
+                dt = WebService.AEStammdaten(sWSBCode, sWSUser, sWSPasswort);
                 sstep = "§2.2 ";
                 if (dt != null)
                 {
@@ -1388,7 +1388,7 @@ namespace ZennoNor.KOST
             Thread.Sleep(500);
             try
             {
-                dt = TestWebService.EkaOhneBarcodes(sWSBCode, sWSUser, sWSPasswort);
+                dt = WebService.EkaOhneBarcodes(sWSBCode, sWSUser, sWSPasswort);
                 if (dt != null)
                 {
                     lock (sql_con)
@@ -1757,11 +1757,11 @@ namespace ZennoNor.KOST
                 return -996;
             }
             sstep = "§4.3 ";
-            KostWebService.kost TestWebService = new KostWebService.kost();
-            TestWebService.Url = sWSURL;
+            KostWebService.kost WebService = new KostWebService.kost();
+            WebService.Url = sWSURL;
             try
             {
-                int ret = TestWebService.SchreibeBarcodesFuerArtikel(sWSBCode, sWSUser, sWSPasswort, iBC);
+                int ret = WebService.SchreibeBarcodesFuerArtikel(sWSBCode, sWSUser, sWSPasswort, iBC);
                 sstep = "§4.4 ";
                 if (ret >= 0)
                 {
