@@ -41,7 +41,6 @@ namespace ZennoNor
         ConnectivityManager CM;
         LogLVAdapter myLogLVAdapter;
         Intent IntentSave;
-        Android.App.NotificationManager _notificationManager;
         Android.App.ProgressDialog Splash;
         Android.App.AlertDialog ad;
 

@@ -555,7 +555,6 @@ namespace ZennoNor.KOST
             string sDatabasedir = "";
             sDatabasedir = FileSystem.AppDataDirectory;
             sDatabasedir = Android.OS.Environment.ExternalStorageDirectory.AbsolutePath;
-            string Downloadordner = Path.Combine(sDatabasedir, Android.OS.Environment.DirectoryDownloads);
             documentsfolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
             string sName = "kost.db3";
             sDatabaseName = Path.Combine(sDatabasedir, sName);
@@ -1542,7 +1541,7 @@ namespace ZennoNor.KOST
             String iSid = CS(command.ExecuteScalar(),-1);
             string sSQL = "SELECT E.SId, E.EkaId, S.Barcode, S.EKA, S.ALTBEZ, S.EKEH as Einheit, S.Gruppe, S.ECNr, S.PaNr, E.MEKEH, E.MREZEH, E.EId " +
                 " FROM Stammdaten AS S INNER JOIN ErfDetail AS E ON S.SId=E.SId WHERE E.EDId=" + EDId.ToString();
-            if (CI(iSid.ToString())==0)         // Arikel von Ekaob
+            if (CI(iSid)==0)         // Arikel von Ekaob
                 sSQL = "SELECT E.SId, E.EkaId, '' AS Barcode, S.Bezeichnung AS EKA, S.ALTBEZ, S.EKEH || '=' || S.RMenge || '*' || S.REZEH as Einheit, 0 as Gruppe, S.ECNr, 0 AS PaNr, E.MEKEH, E.MREZEH, E.EId " +
                     " FROM EkaOB AS S INNER JOIN ErfDetail AS E ON S.EkaId=E.EkaId WHERE E.EDId=" + EDId.ToString();
             command.CommandText = sSQL;
@@ -1665,7 +1664,7 @@ namespace ZennoNor.KOST
                 command.Parameters.AddWithValue("@MREZEH", System.DBNull.Value);
             }
             command.Parameters.AddWithValue("@AngelegtAm", DateTime.Now);
-            int ret = command.ExecuteNonQuery();
+            command.ExecuteNonQuery();
             command.CommandText = "select last_insert_rowid()";
             object oret= command.ExecuteScalar();
             Writelog(message + BC.Bezeichnung, "S", Convert.ToInt32(oret), BC.Barcode);
@@ -1681,7 +1680,7 @@ namespace ZennoNor.KOST
             command.Parameters.AddWithValue("@EDId", EDId);
             int ret = command.ExecuteNonQuery();
             command.CommandText = "DELETE FROM Log WHERE Art='S' AND Id="+ EDId.ToString();
-            int ret2 = command.ExecuteNonQuery();
+            command.ExecuteNonQuery();
             Writelog(MengeUndEinheit + Bezeichnung, "S", EDId, Barcode );
             return ret;
         }
